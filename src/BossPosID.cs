@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+
+/// <summary>
+/// Marks a boss spot with the id that BossManager.removePos matches on.
+/// </summary>
+[Serializable]
+public class BossPosID : MonoBehaviour
+{
+
+    public int mID ; // = 0
+
+    public BossManager mBossManager ; // = null
+
+    public virtual void Main()
+    {
+    }
+}

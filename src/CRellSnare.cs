@@ -1,0 +1,125 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class CRellSnare : MonoBehaviour
+{
+    public bool m_enable;
+    public Material mNormalMatr;
+    public Material mDeadMatr;
+    /// <summary>
+    /// mFactory is a multiplier on the original x scale from mOrg. mFang is the direction, with -1
+    /// for shrinking and +1 for growing.
+    /// </summary>
+    private float mOrg;
+    private float mFactory;
+    private float mSpeed;
+    private int mFang;
+    private bool mIsChange;
+    private float mWaitTime;
+    private float mTimes;
+    private float mMinScale;
+
+    public CRellSnare()
+    {
+        mMinScale = 0.3f;
+    }
+
+    public virtual void Awake()
+    {
+        mOrg = transform.localScale.x;
+        mFactory = 1;
+        mFang = -1;
+        mSpeed = 5;
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void restart()
+    {
+        m_enable = true;
+        renderer.material = mNormalMatr;
+        transform.collider.enabled = true;
+        // Overwritten by the next line's setSacale(1), and again by Update once the reel is
+        // changing.
+        mFactory = UnityEngine.Random.Range(mMinScale, 1.0f);
+        // Every round starts full size and shrinks first.
+        mFang = -1;
+        setSacale(1);
+        randomTime();
+        mIsChange = false;
+        mTimes = 0;
+    }
+
+    public virtual void setSacale(float factory)
+    {
+        // Both x and y come from the original x scale, so a reel authored with x and y unequal
+        // becomes uniform after setSacale.
+        float tempX = factory * mOrg;
+        Vector3 tempVec = transform.localScale;
+        tempVec.x = tempX;
+        transform.localScale = tempVec;
+        float tempY = factory * mOrg;
+        var tempVec1 = transform.localScale;
+        tempVec1.y = tempY;
+        transform.localScale = tempVec1;
+    }
+
+    public virtual void randomTime()
+    {
+        // The int overload gives a whole-second pause of 1, 2 or 3 seconds.
+        mWaitTime = UnityEngine.Random.Range(1, 4);
+    }
+
+    public virtual void Update()
+    {
+        if (!m_enable) return;
+        if (mIsChange)
+        {
+            // At speed 5 a full swing from 1.0 to 0.3 takes about 0.14 s.
+            mFactory += mFang * mSpeed * Time.deltaTime;
+            // Clamps to the range from mMinScale to 1, flips direction and pauses again.
+            if (mFactory > 1)
+            {
+                mFang = -1;
+                mFactory = 1;
+                mIsChange = false;
+                randomTime();
+            }
+            else if (mFactory < mMinScale)
+            {
+                mFang = 1;
+                mFactory = mMinScale;
+                mIsChange = false;
+                randomTime();
+            }
+            setSacale(mFactory);
+        }
+        else
+        {
+            mTimes += Time.deltaTime;
+            if (mTimes >= mWaitTime)
+            {
+                mIsChange = true;
+                mTimes = 0;
+            }
+        }
+    }
+
+    public virtual void OnTriggerEnter(Collider other)
+    {
+        // Needed because the trigger can fire again before the collider change takes effect.
+        if (!m_enable) return;
+        renderer.material = mDeadMatr;
+        m_enable = false;
+        transform.collider.enabled = false;
+        SendMessageUpwards("HoopEnd", other.transform);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class StarUIShow : MonoBehaviour
+{
+	public GameObject leftStar;
+
+	public GameObject middleStar;
+
+	public GameObject rightStar;
+
+	public bool mIsMiniGame;
+
+	[NonSerialized]
+	private static int maxLevel = 1;
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void addSocre()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	/// <summary>
+	/// Any count outside 0-3 hides all three stars, the same as 0.
+	/// </summary>
+	public virtual void showStar(int _number)
+	{
+		int num = _number;
+		if (num == 0)
+		{
+			leftStar.SetActiveRecursively(false);
+			middleStar.SetActiveRecursively(false);
+			rightStar.SetActiveRecursively(false);
+		}
+		else if (num == 1)
+		{
+			leftStar.SetActiveRecursively(true);
+			middleStar.SetActiveRecursively(false);
+			rightStar.SetActiveRecursively(false);
+		}
+		else if (num == 2)
+		{
+			leftStar.SetActiveRecursively(true);
+			middleStar.SetActiveRecursively(true);
+			rightStar.SetActiveRecursively(false);
+		}
+		else if (num == 3)
+		{
+			leftStar.SetActiveRecursively(true);
+			middleStar.SetActiveRecursively(true);
+			rightStar.SetActiveRecursively(true);
+		}
+		else
+		{
+			leftStar.SetActiveRecursively(false);
+			middleStar.SetActiveRecursively(false);
+			rightStar.SetActiveRecursively(false);
+		}
+	}
+
+	/// <summary>
+	/// The thresholds are three per level, so level 4 reads entries 9, 10 and 11.
+	/// </summary>
+	public virtual void setStarsFromSocre(int _nowscire, int _level)
+	{
+		UnityScript.Lang.Array array = null;
+		int one = default(int);
+		int two = default(int);
+		int three = default(int);
+		if (mIsMiniGame)
+		{
+			array = GlobalData.instance.MiniScoreArr;
+			one = RuntimeServices.UnboxInt32(array[(_level - 1) * 3]);
+			two = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 1]);
+			three = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 2]);
+		}
+		else
+		{
+			array = GlobalData.instance.scoreArr;
+			one = RuntimeServices.UnboxInt32(array[(_level - 1) * 3]);
+			two = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 1]);
+			three = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 2]);
+		}
+		int num = 0;
+		// The first threshold is read but never compared, so every score below the second
+		// threshold still gets one star.
+		num = (_nowscire < three) ? ((_nowscire >= two) ? 2 : 1) : 3;
+		showStar(num);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

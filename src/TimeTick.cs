@@ -1,0 +1,119 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class TimeTick : MonoBehaviour
+{
+	public UISprite mUp;
+
+	public UISprite mSign;
+
+	public SingleNumber mNomber1;
+
+	public GameObject mgUp;
+
+	public GameObject mgNum1;
+
+	/// <summary>
+	/// The full gauge height is the inspector scale at Awake; reset restores it.
+	/// </summary>
+	private float m_totalHeight;
+
+	private bool mIsWarn;
+
+	public virtual void Awake()
+	{
+		m_totalHeight = mgUp.transform.localScale.y;
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	/// <summary>
+	/// The gauge height scales with the time left, so 2.5 of 5 seconds gives half the height.
+	/// </summary>
+	public virtual void UpdateTime(float _tNow, float _tMax)
+	{
+		float num = _tNow / _tMax;
+		int b;
+		float num2 = m_totalHeight * num;
+		Vector3 localScale = mgUp.transform.localScale;
+		float num3;
+		Vector3 vector;
+		float num4 = localScale.y = num3 = num2;
+		Vector3 vector2 = mgUp.transform.localScale = vector = localScale;
+		// The warning switches on once, the first time at most 9.9 seconds remain, and stays on
+		// until reset.
+		if (!mIsWarn && !(_tNow > 9.9f))
+		{
+			mIsWarn = true;
+			mUp.spriteName = "TKDown_Red";
+			mSign.spriteName = "TKSign_Red";
+			mgNum1.SetActiveRecursively(true);
+			num3 = -0.7f;
+			vector = mgNum1.transform.localPosition;
+			float num5 = vector.x = num3;
+			Vector3 vector3 = mgNum1.transform.localPosition = vector;
+		}
+		if (mIsWarn)
+		{
+			// The single digit shows whole seconds left, clamped to 0..9.
+			b = (int)_tNow;
+			if (b >= 9)
+			{
+				b = 9;
+			}
+			if (b <= 0)
+			{
+				b = 0;
+			}
+			mNomber1.setNumber(b);
+		}
+	}
+
+	/// <summary>
+	/// Each frame closes a thirtieth of the remaining gap, so the gauge drains quickly at first and
+	/// then slows; it stops within a second of empty and then snaps to zero.
+	/// </summary>
+	public virtual System.Collections.IEnumerator countScores(float tottalLastTime, float maxTime)
+	{
+		float time = 0;
+		while (true)
+		{
+			time += (tottalLastTime - time) / 30;
+			UpdateTime(tottalLastTime - time, maxTime);
+			if (!(time < tottalLastTime - 1))
+			{
+				break;
+			}
+			yield return null;
+		}
+		UpdateTime(0, maxTime);
+	}
+
+	public virtual void reset()
+	{
+		mUp.spriteName = "TKDown_Nor";
+		mSign.spriteName = "TKSign_Time";
+		float num = m_totalHeight;
+		Vector3 localScale = mgUp.transform.localScale;
+		int num2;
+		Vector3 vector;
+		float num3;
+		float num4 = localScale.y = num3 = num;
+		Vector3 vector2 = mgUp.transform.localScale = vector = localScale;
+		mIsWarn = false;
+		mgNum1.SetActiveRecursively(false);
+		// The digit is moved far off to the side as well as deactivated.
+		num2 = 1000000;
+		vector = mgNum1.transform.localPosition;
+		float num5 = vector.x = num2;
+		Vector3 vector3 = mgNum1.transform.localPosition = vector;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

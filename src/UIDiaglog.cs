@@ -1,0 +1,113 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class UIDiaglog : MonoBehaviour
+{
+	public UISprite mDiaglog;
+
+	public GameObject mDiaglogObj;
+
+	private string mDiaglogName;
+
+	private bool mIsShow;
+
+	private GameObject mGameObjects;
+
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (mIsShow)
+		{
+		}
+	}
+
+	/// <summary>
+	/// The atlas index is the page number, clamped to 2..6. Bonus levels of 40 or more always use
+	/// 2, and level 12 uses 3.
+	/// </summary>
+	public virtual void LoadResource(int _level)
+	{
+		int num = _level / 5 + 1;
+		if (_level >= 40)
+		{
+			num = 2;
+		}
+		if (num < 2 || num > 6)
+		{
+			num = 2;
+		}
+		mGameObjects = (GameObject)Resources.Load(RuntimeServices.op_Addition("Diaglogs/L", num));
+		mDiaglog.atlas = (UIAtlas)mGameObjects.GetComponents(typeof(UIAtlas))[0];
+	}
+
+	public virtual void show(int _left, int _Max, bool _time, int _level)
+	{
+		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Left:", _left), " In:"), _Max - _left), " Max:"), _Max), " Time:"), _time));
+		mDiaglogName = string.Empty;
+		mIsShow = false;
+		if (_time)
+		{
+			// Time-out messages cycle through indices 0..4.
+			mDiaglogName = RuntimeServices.op_Addition("timeOut", GlobalData.instance.mTimeOutLogIndex.ToString());
+			GlobalData.instance.mTimeOutLogIndex++;
+			if (GlobalData.instance.mTimeOutLogIndex > 4)
+			{
+				GlobalData.instance.mTimeOutLogIndex = 0;
+			}
+		}
+		else
+		{
+			// Other failures cycle through indices 0..25.
+			mDiaglogName = GlobalData.instance.mFailedLogIndex.ToString();
+			GlobalData.instance.mFailedLogIndex++;
+			if (GlobalData.instance.mFailedLogIndex > 25)
+			{
+				GlobalData.instance.mFailedLogIndex = 0;
+			}
+		}
+		// Both branches always set a non-empty name, so the dialog is always shown.
+		if (mDiaglogName != string.Empty)
+		{
+			mIsShow = true;
+			mDiaglog.spriteName = RuntimeServices.op_Addition(mDiaglogName, ".png");
+			gameObject.SetActiveRecursively(true);
+		}
+		else
+		{
+			gameObject.SetActiveRecursively(false);
+		}
+		// The position and scale are forced every time the dialog opens.
+		float num = 1.4f;
+		Vector3 localPosition = mDiaglog.transform.localPosition;
+		float num2;
+		float num3;
+		Vector3 vector;
+		float num4 = localPosition.x = num3 = num;
+		Vector3 vector2 = mDiaglog.transform.localPosition = vector = localPosition;
+		num2 = -1.95f;
+		vector = mDiaglog.transform.localPosition;
+		float num5 = vector.y = num2;
+		Vector3 vector3 = mDiaglog.transform.localPosition = vector;
+		num3 = 2.5f;
+		vector = mDiaglog.transform.localScale;
+		float num6 = vector.x = num3;
+		Vector3 vector4 = mDiaglog.transform.localScale = vector;
+		num = 0.45f;
+		vector = mDiaglog.transform.localScale;
+		float num7 = vector.y = num;
+		Vector3 vector5 = mDiaglog.transform.localScale = vector;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,74 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class numberRoot : MonoBehaviour
+{
+	public string m_namePrdfix = "a";
+
+	public SingleNumber[] m_Numbers;
+
+	public virtual void Awake()
+	{
+		for (int i = 0; i < Extensions.get_length(m_Numbers); i++)
+		{
+			SingleNumber singleNumber = m_Numbers[i];
+			singleNumber._id = i;
+		}
+		setNumberType(m_namePrdfix);
+		setNumber(0);
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void setNumberType(string _type)
+	{
+		for (int i = 0; i < Extensions.get_length(m_Numbers); i++)
+		{
+			SingleNumber singleNumber = m_Numbers[i];
+			singleNumber._fName = _type;
+			singleNumber.resetNowNumber();
+		}
+	}
+
+	/// <summary>
+	/// The digits go least significant first, so m_Numbers[0] holds the ones. Every slot is zeroed
+	/// first, and digits that do not fit are dropped.
+	/// </summary>
+	public virtual void setNumber(int _n)
+	{
+		int num = _n;
+		int num2 = default(int);
+		int i = 0;
+		int num3 = default(int);
+		i = 0;
+		SingleNumber singleNumber;
+		for (; i < Extensions.get_length(m_Numbers); i++)
+		{
+			singleNumber = m_Numbers[i];
+			singleNumber.setNumber(0);
+		}
+		i = 0;
+		if (num == 0)
+		{
+			return;
+		}
+		// The loop body stops once the slots run out; the extraction and write are done in the
+		// increment clause.
+		for (; num != 0; num2 = num % 10, num /= 10, num3 = Extensions.get_length(m_Numbers) - i - 1, singleNumber = m_Numbers[i], singleNumber.setNumber(num2), i++)
+		{
+			if (i >= Extensions.get_length(m_Numbers))
+			{
+				break;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
