@@ -113,7 +113,8 @@ public class Player
 			if (number != null)
 				mOut.WriteLine("number " + go.name + " " + ReadNumber(number));
 			var sprite = (UISprite)go.GetComponent(typeof(UISprite));
-			if (sprite != null && go.GetComponent(typeof(SingleNumber)) == null)
+			var parent = go.transform.parent;
+			if (sprite != null && (parent == null || parent.GetComponent(typeof(numberRoot)) == null))
 				mOut.WriteLine("sprite " + go.name + " " + sprite.spriteName);
 		}
 		foreach (var sound in Engine.Objects.SelectMany(g => g.GetComponents(typeof(AudioSource))).Cast<AudioSource>().Where(a => a.isPlaying))

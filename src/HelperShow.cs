@@ -54,6 +54,14 @@ public class HelperShow : MonoBehaviour {
             change(mL);
     }
 
+    public void Update()
+    {
+        if (!mLisean)
+            return;
+        if (Input.GetMouseButtonDown(0))
+            check();
+    }
+
     /// <summary>
     /// Hides the help when the pointer is outside the box from 110 to 840 by 20 to 570.
     /// </summary>

@@ -16,7 +16,7 @@ public static partial class Scenes
 			int level = i;
 			Engine.Scenes["MiniGame" + level] = () => BuildMiniGame(level);
 		}
-		RegisterResources();
+		Engine.Build(RegisterResources);
 	}
 
 	/// <summary>
