@@ -426,6 +426,7 @@ public class GameStateControl : MonoBehaviour
 		m_isEndShow = false;
 		showChangeBtn(true);
 		// Every restart resets aim to the right.
+		mGunDirection = true;
 		gameStateControl.changeGunLR(true);
 	}
 

@@ -51,6 +51,7 @@ public class UIDiaglog : MonoBehaviour
 
 	public virtual void show(int _left, int _Max, bool _time, int _level)
 	{
+		LoadResource(_level);
 		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Left:", _left), " In:"), _Max - _left), " Max:"), _Max), " Time:"), _time));
 		mDiaglogName = string.Empty;
 		mIsShow = false;

@@ -6,23 +6,6 @@ using Xunit;
 
 public class MainMenuTests
 {
-	static string Prefs(params string[] lines)
-	{
-		var path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-		File.WriteAllLines(path, lines);
-		return path;
-	}
-
-	/// <summary>
-	/// A game past the splash, on the menu, with these saved values.
-	/// </summary>
-	static Game Menu(params string[] prefs)
-	{
-		var game = new Game(prefs: Prefs(prefs));
-		game.Run("wait 5.1");
-		return game;
-	}
-
 	/// <summary>
 	/// The title and each slot's sprite ("-" when hidden) with ":stars" when any show.
 	/// </summary>
@@ -40,7 +23,7 @@ public class MainMenuTests
 	[Fact]
 	public void TheMenuOpensWithMusicAndSignInAndOnLevelSelectAfterAGame()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		var shown = game.Show();
 		Assert.Equal("MainUI", Engine.SceneName);
 		Assert.Contains("sprite playBtn Play", shown);
@@ -60,7 +43,7 @@ public class MainMenuTests
 	[Fact]
 	public void TheMusicButtonStopsTheMusicAndStartsItAgain()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		var off = game.Run("click musicBtn", "show");
 		Assert.Contains("sprite musicBtn Music_disable", off);
 		Assert.DoesNotContain("playing", off);
@@ -72,7 +55,7 @@ public class MainMenuTests
 	[Fact]
 	public void HelpFreezesTimeFlipsItsPagesAndClosesByButtonOrAPressOutside()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		var help = game.Run("click helpBtn", "show");
 		Assert.Contains("sprite helpPage Main", help);
 		Assert.Contains("sprite helpChangeBtn RightBtn", help);
@@ -94,7 +77,7 @@ public class MainMenuTests
 	[Fact]
 	public void TheHelpBoxKeepsPressesInsideAndClosesOnItsEdges()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		foreach (var (x, y, closes) in new[] { (111, 21, false), (839, 569, false), (110, 300, true), (840, 300, true), (500, 20, true), (500, 570, true) })
 		{
 			game.Run("click helpBtn", $"press {x} {y}");
@@ -106,7 +89,7 @@ public class MainMenuTests
 	[Fact]
 	public void ScreenButtonsAndKeysSwitchFullScreenAndExitEndsThePlayer()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		Assert.Null(game.Sprite("fullScreenBtn"));
 		var window = game.Run("click backScreenBtn", "show");
 		Assert.Contains("fullscreen off", window);
@@ -127,7 +110,7 @@ public class MainMenuTests
 	[Fact]
 	public void GameCenterShowsAfterLevelSelectAndOpensTheLeaderboard()
 	{
-		using var game = Menu();
+		using var game = Game.Menu();
 		Assert.Null(game.Sprite("gameCenterBtn"));
 		game.Run("click playBtn", "click homeBtn");
 		Assert.Equal("GameCenter", game.Sprite("gameCenterBtn"));
@@ -137,7 +120,7 @@ public class MainMenuTests
 	[Fact]
 	public void LevelSelectShowsSavedProgressAndPagesOneToSix()
 	{
-		using var game = Menu("MaxLevel=7", "score1=1400", "score2=1500", "score8=2100", "Miniscore1=800");
+		using var game = Game.Menu("MaxLevel=7", "score1=1400", "score2=1500", "score8=2100", "Miniscore1=800");
 		game.Run("click playBtn");
 		Assert.Equal("C1 L1:3 L2:2 L3 L4 L5 LMini:2", Page(game));
 		game.Run("click pageLeftBtn");
@@ -156,7 +139,7 @@ public class MainMenuTests
 	[Fact]
 	public void OpenSlotsLoadTheirLevelOrBonusGameAndLockedOnesDoNothing()
 	{
-		using (var game = Menu("MaxLevel=7"))
+		using (var game = Game.Menu("MaxLevel=7"))
 		{
 			game.Run("click playBtn", "click pageRightBtn", "click slot3");
 			Assert.Equal("MainUI", Engine.SceneName);
@@ -166,7 +149,7 @@ public class MainMenuTests
 			game.Run("wait 0.02");
 			Assert.Equal("playball", Engine.SceneName);
 		}
-		using (var game = Menu("Miniscore2=1"))
+		using (var game = Game.Menu("Miniscore2=1"))
 		{
 			game.Run("click playBtn", "click pageRightBtn", "click bonusSlot");
 			Assert.Equal(41, GlobalData.instance.mNowState);
@@ -178,7 +161,7 @@ public class MainMenuTests
 	[Fact]
 	public void StarsCountTheThresholdsTheBestScoreReaches()
 	{
-		using var game = new Game(prefs: Prefs("score1=1299", "score2=1500", "score5=2500", "score6=899", "score30=5000", "Miniscore1=999", "Miniscore5=1000"));
+		using var game = new Game(prefs: Game.Prefs("score1=1299", "score2=1500", "score5=2500", "score6=899", "score30=5000", "Miniscore1=999", "Miniscore5=1000"));
 		game.Run("wait 0.02");
 		var data = GlobalData.instance;
 		Assert.Equal(new[] { 1, 2, 0, 3, 1, 3 }, new[] { 1, 2, 3, 5, 6, 30 }.Select(l => data.mDatas[l - 1].mMaxStar));

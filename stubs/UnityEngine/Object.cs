@@ -45,6 +45,7 @@ namespace UnityEngine
 			var go = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var copy = CloneTree(go, null, map);
+			copy.name = go.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, (Component)pair.Value, map);
