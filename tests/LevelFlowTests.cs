@@ -136,20 +136,25 @@ public class LevelFlowTests
 	[InlineData(1024, 600, "android", -460)]
 	public void EachScreenShapePlacesTheLevelsButtonsForItsVersion(int width, int height, string version, float pauseX)
 	{
-		using var game = Game.Level(width, height, 2);
+		using var game = Game.Level(width, height, 2, "Miniscore1=1");
 		Assert.Equal(version, GlobalData.version);
+		Assert.Equal(pauseX, GameObject.Find("PauseBtn").transform.localPosition.x);
+		game.Run("click PauseBtn", "click PauseMenuBtn", "wait 0.1", "click bonusSlot", "wait 0.1");
+		Assert.Equal("MiniGame1", Engine.SceneName);
 		Assert.Equal(pauseX, GameObject.Find("PauseBtn").transform.localPosition.x);
 	}
 
 	[Fact]
 	public void OnTheSmallestScreenTheStickShrinksAndTheGunHalvesItsLimits()
 	{
-		using var game = Game.Level(480, 320, 2);
+		using var game = Game.Level(480, 320, 2, "Miniscore1=1");
 		var stick = GameObject.Find("Stick").GetComponent<MyC1>();
 		Assert.Equal(50, stick.m_maxMove);
 		Assert.Equal(55, stick.GetComponent<GUITexture>().pixelInset.width);
 		Assert.Equal(-20, GameStateControl.instance.m_Sling.m_l);
 		game.Run("press 72 64", "wait 0.7", "move 0 64", "wait 0.1");
 		Assert.Equal(348, GameStateControl.instance.m_Sling.transform.localEulerAngles.y, 2);
+		game.Run("release", "click PauseBtn", "click PauseMenuBtn", "wait 0.1", "click bonusSlot", "wait 0.1");
+		Assert.Equal(50, GameObject.Find("Stick").GetComponent<MiniControl>().m_maxMove);
 	}
 }

@@ -126,7 +126,9 @@ public static partial class Scenes
 		Add<Ray>(l.AimRay);
 
 		l.RightWallRoot = Obj("BWall", null, 0, miniGame ? 0 : 80, 0);
-		l.RightWall = BounceWall("bounceWall", l.RightWallRoot.transform, RightYaw, 1, l);
+		// A bonus game has no GameStateControl to pick the wall in play, so its one wall keeps the
+		// ids at 0, which match.
+		l.RightWall = BounceWall("bounceWall", l.RightWallRoot.transform, RightYaw, miniGame ? 0 : 1, l);
 		if (!miniGame)
 		{
 			Add<BounceWall>(l.RightWallRoot);

@@ -22,54 +22,22 @@ public static partial class Scenes
 		Add<MarkClooide>(l.RightWall.mMarkeff.Mark).mMarkeff = l.RightWall.mMarkeff;
 		var netWall = Obj("NetWall", null, StrikeWallPos.x, 0, StrikeWallPos.z - 2);
 
-		var ui = Obj("UI Root", null, 0, -1000, 0).transform;
-		var playing = Obj("PlayingUI", ui);
-		var pause = Button<PauseBtn>("PauseBtn", playing.transform, "PauseBg", -420, 260);
-		pause.m_childSprite = SpriteObj("PauseBtnSprite", pause.transform, "PauseBtn_Up");
-		var helpBtn = Button<UIPlayingHelpDown>("HelpBtn", playing.transform, "HelpBtn", -330, 260);
-		pause.mHelp = helpBtn.gameObject;
-		var score = Number("Score", playing.transform, 6, 60, 260);
-		var level = Number("Level", playing.transform, 2, 300, 260);
-		var timeTick = TimeGauge(playing.transform);
-		Add<PlayingHelp>(Obj("PlayingHelp", playing.transform));
-		var change = Button<ChangeDown>("ChangeBtn", ui, "ChangeBtn", 400, 150);
-
-		var mask = SpriteObj("Mask", ui, "Mask");
-		var pauseUI = Obj("PauseUI", ui);
-		Button<ContuineDown>("ContinueBtn", pauseUI.transform, "ContinueBtn", 0, 60);
-		Button<RestartBtnDown>("PauseRestartBtn", pauseUI.transform, "RestartBtn", 0, 0);
-		Button<returnMainDown>("PauseMenuBtn", pauseUI.transform, "MenuBtn", 0, -60);
-
-		var levelUp = Obj("LevelUpUI", ui);
-		var next = Button<NextLevelBtnDown>("NextLevelBtn", levelUp.transform, "NextBtn", 120, -120);
-		var mini = Button<MiniGameDown>("MiniGameBtn", levelUp.transform, "MiniGameBtn", 120, -120);
-		var center = Button<GameCenterBtnDown>("GameCenterBtn", levelUp.transform, "GameCenterBtn", -120, -120);
-		var face = Button<FackBookBtnDown>("FaceBookBtn", levelUp.transform, "FaceBookBtn", 0, -120);
-		var result = Number("Result", levelUp.transform, 6, 0, 40);
-		var best = Number("Best", levelUp.transform, 6, 0, 0);
-		var stars = Stars(levelUp.transform);
-		var winText = (UISprite)SpriteObj("WinText", levelUp.transform, "1.png", 0, 120).GetComponent(typeof(UISprite));
-
-		var failed = Obj("FailedUI", ui);
-		Button<RestartBtnDown>("FailedRestartBtn", failed.transform, "RestartBtn", -80, -120);
-		Button<returnMainDown>("FailedMenuBtn", failed.transform, "MenuBtn", 80, -120);
-		var dialog = Add<UIDiaglog>(Obj("Dialog", failed.transform));
-		dialog.mDiaglog = (UISprite)SpriteObj("DialogText", dialog.transform, "").GetComponent(typeof(UISprite));
-		dialog.mDiaglogObj = dialog.mDiaglog.gameObject;
-
-		var scroll = ChapterScroll(ui);
-		var help = HelpPage("Help", ui);
-		var turnHelp = Add<TurnHelpPageController>(SpriteObj("TurnHelpPage", ui, "TurnHelp"));
+		var p = BuildPanels(false);
+		Add<PlayingHelp>(Obj("PlayingHelp", p.Playing.transform));
+		var mini = Button<MiniGameDown>("MiniGameBtn", p.LevelUp.transform, "MiniGameBtn", 120, -120);
+		var center = Button<GameCenterBtnDown>("GameCenterBtn", p.LevelUp.transform, "GameCenterBtn", -120, -120);
+		var face = Button<FackBookBtnDown>("FaceBookBtn", p.LevelUp.transform, "FaceBookBtn", 0, -120);
+		var scroll = ChapterScroll(p.Root);
+		var turnHelp = Add<TurnHelpPageController>(SpriteObj("TurnHelpPage", p.Root, "TurnHelp"));
 		var turnClose = Button<UIButtonMessage>("TurnHelpCloseBtn", turnHelp.transform, "CloseBtn", 200, 150);
 		turnClose.target = turnHelp.gameObject;
 		turnClose.functionName = "closeBtnClick";
 		Hidden(turnHelp.gameObject);
-		change.turnHelpPage = turnHelp;
-		helpBtn.mHelp = help;
+		p.Change.turnHelpPage = turnHelp;
 
 		var state = Add<GameStateControl>(Obj("GameStateControl"));
-		state.m_Playing_socreShow = score;
-		state.mPlayingLevelShow = level;
+		state.m_Playing_socreShow = p.Score;
+		state.mPlayingLevelShow = p.Level;
 		state.m_Sling = l.Gun;
 		state.mUpSocre = l.ScorePopup;
 		state.mGunFrame = l.Frame;
@@ -80,81 +48,39 @@ public static partial class Scenes
 		state.m_BWall = l.RightWallRoot;
 		state.m_netwall = netWall;
 		state.m_leftwall = l.LeftWallRoot;
-		state.mChangeBtn = change.gameObject;
+		state.mChangeBtn = p.Change.gameObject;
 
 		var manager = Add<UIManager>(Obj("UIManager"));
-		manager.m_mask = mask;
-		manager.m_pauseUI = pauseUI;
-		manager.m_levelUpUI = levelUp;
+		manager.m_mask = p.Mask;
+		manager.m_pauseUI = p.PauseUI;
+		manager.m_levelUpUI = p.LevelUp;
 		manager.m_control = l.Control;
-		manager.m_playingUI = playing;
-		manager.m_failedUI = failed;
+		manager.m_playingUI = p.Playing;
+		manager.m_failedUI = p.Failed;
 		manager.mMiniGameBtn = mini.gameObject;
-		manager.mContiuneBtn = next.gameObject;
-		manager.m_pauseBtn = pause;
-		manager.m_ResultShow = result;
-		manager.m_BestShow = best;
-		manager.m_StarRule = stars;
-		manager.m_timeTick = timeTick;
+		manager.mContiuneBtn = p.Next.gameObject;
+		manager.m_pauseBtn = p.Pause;
+		manager.m_ResultShow = p.Result;
+		manager.m_BestShow = p.Best;
+		manager.m_StarRule = p.Stars;
+		manager.m_timeTick = p.Time;
 		manager.mScroll = scroll;
-		manager.mUIDiaglog = dialog;
+		manager.mUIDiaglog = p.Dialog;
 		manager.m_maxTime = 60;
-		manager.mHelpShow = help;
+		manager.mHelpShow = p.Help;
 		manager.turnHelpPage = turnHelp;
-		manager.mL1Diaglog = winText;
+		manager.mL1Diaglog = p.WinText;
 		manager.mGameCenterObj = center.gameObject;
 		manager.mFaceBookObj = face.gameObject;
 
 		var adaption = Add<PlayBallUIAdaption>(Obj("PlayBallUIAdaption"));
-		adaption.pauseBtn = pause.transform;
-		adaption.helpBtn = helpBtn.transform;
-		adaption.timeCount = timeTick.transform;
-		adaption.tottalScoreTxt = score.transform;
-		adaption.levelTxt = level.transform;
-		adaption.changeGunBtn = change.transform;
+		adaption.pauseBtn = p.Pause.transform;
+		adaption.helpBtn = p.HelpBtn.transform;
+		adaption.timeCount = p.Time.transform;
+		adaption.tottalScoreTxt = p.Score.transform;
+		adaption.levelTxt = p.Level.transform;
+		adaption.changeGunBtn = p.Change.transform;
 		adaption.TurnHelpPage = turnHelp.transform;
-	}
-
-	/// <summary>
-	/// The timer gauge: its top and sign sprites, the gauge bar and the last-seconds digit.
-	/// </summary>
-	private static TimeTick TimeGauge(Transform parent)
-	{
-		var tick = Add<TimeTick>(Obj("TimeCount", parent, -420, 5));
-		tick.mUp = Add<UISprite>(Obj("TimeTop", tick.transform));
-		tick.mSign = Add<UISprite>(Obj("TimeSign", tick.transform));
-		tick.mgUp = Obj("TimeGauge", tick.transform);
-		tick.mgUp.transform.localScale = new Vector3(1, 100, 1);
-		tick.mgNum1 = SpriteObj("TimeDigit", tick.transform, "a0");
-		tick.mNomber1 = Add<SingleNumber>(tick.mgNum1);
-		return tick;
-	}
-
-	private static StarUIShow Stars(Transform parent)
-	{
-		var stars = Add<StarUIShow>(Obj("Stars", parent, 0, 80));
-		stars.leftStar = SpriteObj("LeftStar", stars.transform, "Star", -40);
-		stars.middleStar = SpriteObj("MiddleStar", stars.transform, "Star");
-		stars.rightStar = SpriteObj("RightStar", stars.transform, "Star", 40);
-		return stars;
-	}
-
-	/// <summary>
-	/// The help pages with their close and page buttons.
-	/// </summary>
-	private static HelperShow HelpPage(string name, Transform parent)
-	{
-		var help = Add<HelperShow>(SpriteObj(name, parent, "Main"));
-		help.mHelpL = Mat("HelpLeft");
-		help.mHelpR = Mat("HelpRight");
-		help.mHelpR2 = Mat("HelpRight2");
-		help.closeBtn = Button<LRCloseDown>(name + "CloseBtn", parent, "CloseBtn", 380, 260).gameObject;
-		help.closeBtn.GetComponent<LRCloseDown>().mHelperShow = help;
-		var changeBtn = Button<LRChangeDown>(name + "ChangeBtn", parent, "RightBtn", 380, -260);
-		changeBtn.mHelperShow = help;
-		help.changeBtn = changeBtn.gameObject;
-		help.mBtnUISpr = changeBtn.GetComponent<UISprite>();
-		return help;
 	}
 
 	/// <summary>
