@@ -33,7 +33,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-		public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
 		public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 		public void SendMessageUpwards(string methodName, object value = null) => gameObject.SendMessageUpwards(methodName, value);

@@ -106,8 +106,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() where T : Component => (T)GetComponentInChildren(typeof(T));
-
 		public void SendMessage(string methodName, object value = null) => Call(this, methodName, value);
 
 		public void SendMessageUpwards(string methodName, object value = null)

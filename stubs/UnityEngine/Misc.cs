@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static double now;
 		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1;
-		public static float time => (float)now;
 	}
 
 	public static class Screen
@@ -141,7 +140,6 @@ namespace UnityEngine
 
 		public bool Play(string animation) { clip = animation; return true; }
 		public void CrossFade(string animation) => clip = animation;
-		public bool IsPlaying(string animation) => clip == animation;
 	}
 
 	public class Texture : Object
@@ -166,7 +164,6 @@ namespace UnityEngine
 		}
 
 		public void SetColor(string propertyName, Color value) => colors[propertyName] = value;
-		public Color GetColor(string propertyName) => colors.TryGetValue(propertyName, out var c) ? c : Color.white;
 	}
 
 	public class Renderer : Component

@@ -111,7 +111,6 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Vector3 normal;
 	}
 
 	public class Collision
@@ -120,7 +119,6 @@ namespace UnityEngine
 		public Transform transform;
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public GameObject gameObject => collider.gameObject;
 	}
 
 	public struct RaycastHit
@@ -186,8 +184,8 @@ namespace UnityEngine
 					var otherBody = other.rigidbody;
 					events.Add(() =>
 					{
-						Send(own, "OnCollisionEnter", new Collision { collider = other, rigidbody = otherBody, transform = other.transform, contacts = new[] { new ContactPoint { point = point, normal = n } } });
-						Send(other, "OnCollisionEnter", new Collision { collider = own, rigidbody = body, transform = body.transform, contacts = new[] { new ContactPoint { point = point, normal = -n } } });
+						Send(own, "OnCollisionEnter", new Collision { collider = other, rigidbody = otherBody, transform = other.transform, contacts = new[] { new ContactPoint { point = point } } });
+						Send(other, "OnCollisionEnter", new Collision { collider = own, rigidbody = body, transform = body.transform, contacts = new[] { new ContactPoint { point = point } } });
 					});
 				}
 				body.transform.position += b - a;
