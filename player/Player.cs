@@ -22,7 +22,7 @@ public class Player
 		Engine.Reset();
 		Engine.Out = mOut;
 		CloackNative.instance = new CloackNative();
-		Screen.SetResolution(width, height, false);
+		Screen.SetResolution(width, height, true);
 		Scenes.Register();
 		Engine.Build(Scenes.BuildKept);
 		Application.LoadLevel("Load");

@@ -122,7 +122,7 @@ public class UIManager : MonoBehaviour
 		GameStateControl.instance.mIsMiniGameBack = true;
 		GameStateControl.instance.mIsPlayMoive = true;
 		mScroll.StartToShow(_level / 5 + 1);
-		mHelpShow.setHelpShow(_level);
+		mHelpShow.setHelpShow(GameStateControl.instance.m_level);
 	}
 
 	public virtual void showTurnHelpPage()

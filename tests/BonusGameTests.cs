@@ -241,6 +241,17 @@ public class BonusGameTests
 			Assert.Equal("Wall2", Obj("bounceWallLook").renderer.material.name);
 			Assert.Equal(-1, Once.instance.mMiniGameInLevel);
 		}
+		using (var game = Game.Level(10))
+		{
+			for (int i = 0; i < 5; i++)
+				game.Shoot(i);
+			game.Run("wait 10", "click MiniGameBtn", "wait 0.1");
+			for (int i = 0; i < 5; i++)
+				game.Shoot(i);
+			game.Run("wait 9", "click NextLevelBtn", "wait 14.1", "click TurnHelpCloseBtn", "click HelpBtn");
+			Assert.Equal("11", game.Number("Level"));
+			Assert.Equal("HelpRight2", UIManager.instance.mHelpShow.GetComponent<UISprite>().material.name);
+		}
 		using (var game = Bonus(2))
 		{
 			for (int i = 0; i < 5; i++)

@@ -90,7 +90,9 @@ public class MainMenuTests
 	public void ScreenButtonsAndKeysSwitchFullScreenAndExitEndsThePlayer()
 	{
 		using var game = Game.Menu();
-		Assert.Null(game.Sprite("fullScreenBtn"));
+		var launch = game.Show();
+		Assert.Contains("fullscreen on", launch);
+		Assert.DoesNotContain("sprite fullScreenBtn", launch);
 		var window = game.Run("click backScreenBtn", "show");
 		Assert.Contains("fullscreen off", window);
 		Assert.Contains("sprite fullScreenBtn", window);
