@@ -106,6 +106,8 @@ public class BounceWallEffect : MonoBehaviour
     public virtual Vector3 getRayPos()
     {
         RaycastHit[] hits = Physics.RaycastAll(this.mRay.transform.position, -this.mRay.transform.forward, 50f);
+        // The engine gives the hits in no set order, so the nearest is put first.
+        System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
         for (int i = 0 ; (i < hits.Length); i++) 
         {
             if (hits[i].transform.tag == "Walls")

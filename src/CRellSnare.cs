@@ -43,10 +43,8 @@ public class CRellSnare : MonoBehaviour
         m_enable = true;
         renderer.material = mNormalMatr;
         transform.collider.enabled = true;
-        // Overwritten by the next line's setSacale(1), and again by Update once the reel is
-        // changing.
-        mFactory = UnityEngine.Random.Range(mMinScale, 1.0f);
         // Every round starts full size and shrinks first.
+        mFactory = 1;
         mFang = -1;
         setSacale(1);
         randomTime();

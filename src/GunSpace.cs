@@ -237,6 +237,7 @@ public class GunSpace : MonoBehaviour {
 			{
 				d = (m_initY - m_camera.transform.localEulerAngles.y)*Time.deltaTime*t_rotSpeed;
 				v2 = new Vector3();
+				v2.y = d;
 				
 				m_camera.transform.Rotate(v2);
 				

@@ -163,6 +163,7 @@ public class MiniGameControl : MonoBehaviour
         m_CanControl = false;
         m_isEndShow = true;
         StartCoroutine(_gameOver());
+        MiniGameUIManager.instance.prepareForEnd();
     }
 
     public virtual void addScore(Transform _pos, int _score)

@@ -126,6 +126,11 @@ public class MiniGameUIManager : MonoBehaviour
         this.mUIDiaglog.show(_left, _Max, _time, 40);
     }
     
+    public virtual void prepareForEnd()
+    {
+        this.m_pause = true;
+    }
+
     public virtual void returnMainUI()
     {
         SoundManager.instance.StopBack();

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Moves x (mXY 0), y (1) or the rotation's z component (other values) back and forth about its
+/// Moves x (mXY 0), y (1) or the rotation's z angle (other values) back and forth about its
 /// starting value.
 /// </summary>
 [System.Serializable]
@@ -24,7 +24,7 @@ public class MoveXY : MonoBehaviour {
 	{
 		mOrgX = transform.localPosition.x;
 		mOrgY = transform.localPosition.y;
-        mOrgR = transform.localRotation.z;
+        mOrgR = transform.localEulerAngles.z;
 	
 	}
 	
@@ -42,8 +42,8 @@ public class MoveXY : MonoBehaviour {
 			tempValue = transform.localPosition.y;
 			orgValue = mOrgY;
 		}else {
-			// This is the raw quaternion z component, not an angle in degrees.
-			tempValue = transform.localRotation.z;
+			// The z angle in degrees, taken as the nearest turn to the start so it never wraps.
+			tempValue = mOrgR + Mathf.DeltaAngle(mOrgR, transform.localEulerAngles.z);
 			orgValue = mOrgR;
 		}
 			
@@ -85,11 +85,10 @@ public class MoveXY : MonoBehaviour {
 		}else {
 			float y = tempValue;
 			
-			Quaternion e = transform.localRotation;
-			// Writes the quaternion component directly without normalizing it.
+			Vector3 e = transform.localEulerAngles;
 			e.z = y;
 			
-			transform.localRotation = e;
+			transform.localEulerAngles = e;
 		}
 		
 		

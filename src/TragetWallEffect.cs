@@ -42,7 +42,7 @@ public class TragetWallEffect : MonoBehaviour {
         // Moves the mark 0.3 units along z from the contact point.
         pos.z    =  pos.z + 0.3f;
         Mark.transform.position = pos;
-        Mark.transform.localScale.Normalize();
+        Mark.transform.localScale = Mark.transform.localScale.normalized;
         Quaternion rot = Mark.transform.localRotation;
         // Zeroing only x, y and z leaves w as it was, so the result is not a unit quaternion.
         rot.x = 0;

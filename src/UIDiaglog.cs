@@ -41,9 +41,13 @@ public class UIDiaglog : MonoBehaviour
 		{
 			num = 2;
 		}
-		if (num < 2 || num > 6)
+		if (num < 2)
 		{
 			num = 2;
+		}
+		if (num > 6)
+		{
+			num = 6;
 		}
 		mGameObjects = (GameObject)Resources.Load(RuntimeServices.op_Addition("Diaglogs/L", num));
 		mDiaglog.atlas = (UIAtlas)mGameObjects.GetComponents(typeof(UIAtlas))[0];

@@ -180,6 +180,14 @@ public class BonusGameTests
 		Assert.Equal(3, new[] { "LeftStar", "MiddleStar", "RightStar" }.Count(n => won.Contains("sprite " + n + " Star")));
 		Assert.Contains("sprite NextLevelBtn NextBtn", won);
 		Assert.DoesNotContain("sprite PauseBtn ", won);
+		using var late = Bonus(1);
+		late.Run("wait 54");
+		for (int i = 0; i < 3; i++)
+			late.Shoot(i);
+		float left = MiniGameUIManager.instance.m_leftTime;
+		won = late.Run("wait 6", "show");
+		Assert.Contains("sprite NextLevelBtn NextBtn", won);
+		Assert.Equal(((int)(800 + 1000f * (left / 60))).ToString(), Game.Line(won, "number Result "));
 	}
 
 	[Fact]

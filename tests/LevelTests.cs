@@ -81,6 +81,9 @@ public class LevelTests
 		Assert.Null(game.Sprite("DialogText"));
 		game.Run("wait 60");
 		Assert.StartsWith("timeOut", game.Sprite("DialogText"));
+		using var last = Game.Level(30);
+		last.Run("wait 61");
+		Assert.Same(Resources.Load("Diaglogs/L6"), UIManager.instance.mUIDiaglog.mDiaglog.atlas.gameObject);
 	}
 
 	[Theory]

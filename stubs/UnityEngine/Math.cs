@@ -129,5 +129,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
+		public static float DeltaAngle(float current, float target) => (float)Math.IEEERemainder(target - current, 360);
 	}
 }
