@@ -222,38 +222,32 @@ public class GameStateControl : MonoBehaviour
 			{
 				deltaTime = 0.013f;
 			}
-			float y = m_StrikeWall.transform.position.y - m_speed * deltaTime;
 			Vector3 position = m_StrikeWall.transform.position;
-			position.y = y;
-			Vector3 position2 = (m_StrikeWall.transform.position = position);
-			float y2 = m_BWall.transform.position.y - m_speed * deltaTime;
+			position.y -= m_speed * deltaTime;
+			m_StrikeWall.transform.position = position;
 			Vector3 position3 = m_BWall.transform.position;
-			position3.y = y2;
-			Vector3 position4 = (m_BWall.transform.position = position3);
+			position3.y -= m_speed * deltaTime;
+			m_BWall.transform.position = position3;
 			if (mIsLeftShow)
 			{
-				float y3 = m_leftwall.transform.position.y - m_speed * deltaTime;
 				Vector3 position5 = m_leftwall.transform.position;
-				position5.y = y3;
-				Vector3 position6 = (m_leftwall.transform.position = position5);
+				position5.y -= m_speed * deltaTime;
+				m_leftwall.transform.position = position5;
 			}
 			// The walls snap to the rest height, and control returns only once they have landed.
 			if (m_StrikeWall.transform.position.y <= m_StrikeWallPos.y)
 			{
-				float y4 = m_StrikeWallPos.y;
 				Vector3 position7 = m_StrikeWall.transform.position;
-				position7.y = y4;
-				Vector3 position8 = (m_StrikeWall.transform.position = position7);
-				float y5 = m_StrikeWallPos.y;
+				position7.y = m_StrikeWallPos.y;
+				m_StrikeWall.transform.position = position7;
 				Vector3 position9 = m_BWall.transform.position;
-				position9.y = y5;
-				Vector3 position10 = (m_BWall.transform.position = position9);
+				position9.y = m_StrikeWallPos.y;
+				m_BWall.transform.position = position9;
 				if (mIsLeftShow)
 				{
-					float y6 = m_StrikeWallPos.y;
 					Vector3 position11 = m_leftwall.transform.position;
-					position11.y = y6;
-					Vector3 position12 = (m_leftwall.transform.position = position11);
+					position11.y = m_StrikeWallPos.y;
+					m_leftwall.transform.position = position11;
 				}
 				m_CanControl = true;
 				m_wallMoveState = 0;
@@ -269,20 +263,17 @@ public class GameStateControl : MonoBehaviour
 			{
 				deltaTime = 0.013f;
 			}
-			float y7 = m_StrikeWall.transform.position.y + m_speed * deltaTime;
 			Vector3 position13 = m_StrikeWall.transform.position;
-			position13.y = y7;
-			Vector3 position14 = (m_StrikeWall.transform.position = position13);
-			float y8 = m_BWall.transform.position.y + m_speed * deltaTime;
+			position13.y += m_speed * deltaTime;
+			m_StrikeWall.transform.position = position13;
 			Vector3 position15 = m_BWall.transform.position;
-			position15.y = y8;
-			Vector3 position16 = (m_BWall.transform.position = position15);
+			position15.y += m_speed * deltaTime;
+			m_BWall.transform.position = position15;
 			if (mIsLeftShow)
 			{
-				float y9 = m_leftwall.transform.position.y + m_speed * deltaTime;
 				Vector3 position17 = m_leftwall.transform.position;
-				position17.y = y9;
-				Vector3 position18 = (m_leftwall.transform.position = position17);
+				position17.y += m_speed * deltaTime;
+				m_leftwall.transform.position = position17;
 			}
 			// The wall keeps rising until it reaches the up position. Only then is it swapped.
 			if (m_StrikeWall.transform.position.y < m_StrikeUpPos.y)
@@ -377,7 +368,6 @@ public class GameStateControl : MonoBehaviour
 
 	public virtual void reStart()
 	{
-		GameStateControl gameStateControl = this;
 		m_wallMoveState = 2;
 		// A wall is built directly only when none exists for this level. Otherwise the up-and-swap
 		// path in Update handles it.
@@ -427,12 +417,11 @@ public class GameStateControl : MonoBehaviour
 		showChangeBtn(true);
 		// Every restart resets aim to the right.
 		mGunDirection = true;
-		gameStateControl.changeGunLR(true);
+		changeGunLR(true);
 	}
 
 	public virtual void HitTheBox(HitPoint _obj, Transform _pos)
 	{
-		GameStateControl gameStateControl = this;
 		int score = m_Sling.getScore();
 		int type = _obj.type;
 		int num = 0;
@@ -462,7 +451,7 @@ public class GameStateControl : MonoBehaviour
 		{
 			m_CanControl = false;
 			m_isEndShow = true;
-			StartCoroutine_Auto(gameStateControl._gameOver());
+			StartCoroutine_Auto(_gameOver());
 			m_endTime = 0f;
 			mIsWin = true;
 			UIManager.instance.prepareForEnd();
@@ -495,7 +484,6 @@ public class GameStateControl : MonoBehaviour
 
 	public virtual void changeGun()
 	{
-		GameStateControl gameStateControl = this;
 		// Aim can switch only while the walls are at rest and the left wall is in play.
 		if (m_wallMoveState != 0 || !mIsLeftShow)
 		{
@@ -504,12 +492,12 @@ public class GameStateControl : MonoBehaviour
 		if (mGunDirection)
 		{
 			mGunDirection = false;
-			gameStateControl.changeGunLR(false);
+			changeGunLR(false);
 		}
 		else
 		{
 			mGunDirection = true;
-			gameStateControl.changeGunLR(true);
+			changeGunLR(true);
 		}
 	}
 
@@ -522,17 +510,15 @@ public class GameStateControl : MonoBehaviour
 		m_Sling.setDltAngles(_right);
 		if (_right)
 		{
-			int num = 40;
 			Vector3 eulerAngles = mGunFrame.transform.eulerAngles;
-			eulerAngles.y = num;
+			eulerAngles.y = 40;
 			mGunFrame.transform.eulerAngles = eulerAngles;
 			mBounceWalleffects[0].mNowID = 1;
 			mBounceWalleffects[1].mNowID = 1;
 			return;
 		}
-		int num2 = -37;
 		Vector3 eulerAngles2 = mGunFrame.transform.eulerAngles;
-		eulerAngles2.y = num2;
+		eulerAngles2.y = -37;
 		mGunFrame.transform.eulerAngles = eulerAngles2;
 		mBounceWalleffects[0].mNowID = 2;
 		mBounceWalleffects[1].mNowID = 2;
@@ -590,18 +576,15 @@ public class GameStateControl : MonoBehaviour
 			}
 		}
 		m_Sling.reStart();
-		float y = m_StrikeUpPos.y;
 		Vector3 position = m_StrikeWall.transform.position;
-		position.y = y;
-		position = (m_StrikeWall.transform.position = position);
-		float y2 = m_StrikeUpPos.y;
+		position.y = m_StrikeUpPos.y;
+		m_StrikeWall.transform.position = position;
 		Vector3 position2 = m_BWall.transform.position;
-		position2.y = y2;
-		position2 = (m_BWall.transform.position = position2);
-		float y3 = m_StrikeUpPos.y;
+		position2.y = m_StrikeUpPos.y;
+		m_BWall.transform.position = position2;
 		Vector3 position3 = m_leftwall.transform.position;
-		position3.y = y3;
-		position3 = (m_leftwall.transform.position = position3);
+		position3.y = m_StrikeUpPos.y;
+		m_leftwall.transform.position = position3;
 	}
 
 	public virtual void returnMainUIEX()

@@ -160,8 +160,7 @@ public class MiniGameUIManager : MonoBehaviour
     /// </summary>
     public virtual IEnumerator checkEnd(int _score, int _level)
     {
-        float _value  = 0;
-        _value = this.countTimeBounes();
+        float _value = this.countTimeBounes();
         MiniGameControl.instance.StartCoroutine_Auto(MiniGameControl.instance.accumulateScores((int)_value, 30f));
         this.m_timeTick.StartCoroutine_Auto(this.m_timeTick.countScores(this.m_leftTime, this.m_maxTime));
         // Waits 3 ms per bonus point; a 400 bonus waits 1.2 s, and no bonus shows the result at

@@ -89,10 +89,9 @@ public class StarUIShow : MonoBehaviour
 			two = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 1]);
 			three = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 2]);
 		}
-		int num = 0;
 		// The first threshold is read but never compared, so every score below the second
 		// threshold still gets one star.
-		num = (_nowscire < three) ? ((_nowscire >= two) ? 2 : 1) : 3;
+		int num = (_nowscire < three) ? ((_nowscire >= two) ? 2 : 1) : 3;
 		showStar(num);
 	}
 

@@ -38,12 +38,9 @@ public class TimeTick : MonoBehaviour
 	{
 		float num = _tNow / _tMax;
 		int b;
-		float num2 = m_totalHeight * num;
 		Vector3 localScale = mgUp.transform.localScale;
-		float num3;
-		Vector3 vector;
-		float num4 = localScale.y = num3 = num2;
-		Vector3 vector2 = mgUp.transform.localScale = vector = localScale;
+		localScale.y = m_totalHeight * num;
+		mgUp.transform.localScale = localScale;
 		// The warning switches on once, the first time at most 9.9 seconds remain, and stays on
 		// until reset.
 		if (!mIsWarn && !(_tNow > 9.9f))
@@ -52,10 +49,9 @@ public class TimeTick : MonoBehaviour
 			mUp.spriteName = "TKDown_Red";
 			mSign.spriteName = "TKSign_Red";
 			mgNum1.SetActiveRecursively(true);
-			num3 = -0.7f;
-			vector = mgNum1.transform.localPosition;
-			float num5 = vector.x = num3;
-			Vector3 vector3 = mgNum1.transform.localPosition = vector;
+			Vector3 localPosition = mgNum1.transform.localPosition;
+			localPosition.x = -0.7f;
+			mgNum1.transform.localPosition = localPosition;
 		}
 		if (mIsWarn)
 		{
@@ -97,20 +93,15 @@ public class TimeTick : MonoBehaviour
 	{
 		mUp.spriteName = "TKDown_Nor";
 		mSign.spriteName = "TKSign_Time";
-		float num = m_totalHeight;
 		Vector3 localScale = mgUp.transform.localScale;
-		int num2;
-		Vector3 vector;
-		float num3;
-		float num4 = localScale.y = num3 = num;
-		Vector3 vector2 = mgUp.transform.localScale = vector = localScale;
+		localScale.y = m_totalHeight;
+		mgUp.transform.localScale = localScale;
 		mIsWarn = false;
 		mgNum1.SetActiveRecursively(false);
 		// The digit is moved far off to the side as well as deactivated.
-		num2 = 1000000;
-		vector = mgNum1.transform.localPosition;
-		float num5 = vector.x = num2;
-		Vector3 vector3 = mgNum1.transform.localPosition = vector;
+		Vector3 localPosition = mgNum1.transform.localPosition;
+		localPosition.x = 1000000;
+		mgNum1.transform.localPosition = localPosition;
 	}
 
 	public virtual void Main()

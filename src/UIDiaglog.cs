@@ -91,25 +91,14 @@ public class UIDiaglog : MonoBehaviour
 			gameObject.SetActiveRecursively(false);
 		}
 		// The position and scale are forced every time the dialog opens.
-		float num = 1.4f;
 		Vector3 localPosition = mDiaglog.transform.localPosition;
-		float num2;
-		float num3;
-		Vector3 vector;
-		float num4 = localPosition.x = num3 = num;
-		Vector3 vector2 = mDiaglog.transform.localPosition = vector = localPosition;
-		num2 = -1.95f;
-		vector = mDiaglog.transform.localPosition;
-		float num5 = vector.y = num2;
-		Vector3 vector3 = mDiaglog.transform.localPosition = vector;
-		num3 = 2.5f;
-		vector = mDiaglog.transform.localScale;
-		float num6 = vector.x = num3;
-		Vector3 vector4 = mDiaglog.transform.localScale = vector;
-		num = 0.45f;
-		vector = mDiaglog.transform.localScale;
-		float num7 = vector.y = num;
-		Vector3 vector5 = mDiaglog.transform.localScale = vector;
+		localPosition.x = 1.4f;
+		localPosition.y = -1.95f;
+		mDiaglog.transform.localPosition = localPosition;
+		Vector3 localScale = mDiaglog.transform.localScale;
+		localScale.x = 2.5f;
+		localScale.y = 0.45f;
+		mDiaglog.transform.localScale = localScale;
 	}
 
 	public virtual void Main()

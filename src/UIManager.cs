@@ -225,8 +225,7 @@ public class UIManager : MonoBehaviour
 	public virtual bool isMiniGameLevel(int _level)
 	{
 		bool result = false;
-		int num = _level;
-		if (num == 5 || num == 10 || num == 15 || num == 20 || num == 25)
+		if (_level == 5 || _level == 10 || _level == 15 || _level == 20 || _level == 25)
 		{
 			result = true;
 		}

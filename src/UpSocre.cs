@@ -30,10 +30,8 @@ public class UpSocre : MonoBehaviour
 			// The pop-up rises 3 units per second until mConstTime has passed.
 			float num = transform.position.y + Time.deltaTime * 3;
 			Vector3 position = transform.position;
-			float num2;
-			Vector3 vector;
-			float num3 = position.y = num2 = num;
-			Vector3 vector2 = transform.position = vector = position;
+			position.y = num;
+			transform.position = position;
 			if (!(mTimes <= mConstTime))
 			{
 				visible(false);
@@ -57,30 +55,22 @@ public class UpSocre : MonoBehaviour
 	/// </summary>
 	public virtual void showSocre(Transform _pos, int _score, float lastTime, bool isLeftBall)
 	{
-		UpSocre upSocre = this;
 		_isDestroy = isLeftBall;
-		float num = lastTime;
-		upSocre.mConstTime = num;
-		int num2 = upSocre.getType(_score);
-		upSocre.mChild.renderer.material = upSocre.mScores[num2];
+		mConstTime = lastTime;
+		int num2 = getType(_score);
+		mChild.renderer.material = mScores[num2];
 		mTimes = 0;
-		float num3 = _pos.position.x;
 		Vector3 position = transform.position;
-		float num4;
-		Vector3 vector;
-		float num5;
-		float num6 = position.x = num4 = num3;
-		Vector3 vector2 = transform.position = vector = position;
-		num3 = _pos.position.y;
-		vector = transform.position;
-		float num7 = vector.y = num3;
-		Vector3 vector3 = transform.position = vector;
+		position.x = _pos.position.x;
+		transform.position = position;
+		position = transform.position;
+		position.y = _pos.position.y;
+		transform.position = position;
 		if (isLeftBall)
 		{
-			num5 = _pos.position.z;
-			vector = transform.position;
-			float num8 = vector.z = num5;
-			Vector3 vector4 = transform.position = vector;
+			position = transform.position;
+			position.z = _pos.position.z;
+			transform.position = position;
 			transform.localScale = transform.localScale * 0.5f;
 		}
 		visible(true);

@@ -44,8 +44,6 @@ public class numberRoot : MonoBehaviour
 		int num = _n;
 		int num2 = default(int);
 		int i = 0;
-		int num3 = default(int);
-		i = 0;
 		SingleNumber singleNumber;
 		for (; i < Extensions.get_length(m_Numbers); i++)
 		{
@@ -59,7 +57,7 @@ public class numberRoot : MonoBehaviour
 		}
 		// The loop body stops once the slots run out; the extraction and write are done in the
 		// increment clause.
-		for (; num != 0; num2 = num % 10, num /= 10, num3 = Extensions.get_length(m_Numbers) - i - 1, singleNumber = m_Numbers[i], singleNumber.setNumber(num2), i++)
+		for (; num != 0; num2 = num % 10, num /= 10, singleNumber = m_Numbers[i], singleNumber.setNumber(num2), i++)
 		{
 			if (i >= Extensions.get_length(m_Numbers))
 			{
