@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -49,7 +48,7 @@ public class BossManager : MonoBehaviour
     public virtual void removePos(int _id)
     {
         for (int i = 0 ; (i < this.mPosArray.length); i++) {
-            Transform _pos  = (RuntimeServices.Coerce(this.mPosArray[i], typeof(Transform)) as Transform);
+            Transform _pos  = this.mPosArray[i] as Transform;
             BossPosID _posID  = (BossPosID)_pos.gameObject.GetComponent("BossPosID");
             if ((_id == _posID.mID))
             {
@@ -78,7 +77,7 @@ public class BossManager : MonoBehaviour
                 // Range with ints excludes the maximum, so this picks 1 to length, and the array
                 // is then read at _index - 1.
                 int _index = UnityEngine.Random.Range(1, this.mPosArray.length + 1); 
-                this.mNowPos = (RuntimeServices.Coerce(this.mPosArray[_index - 1], typeof(Transform)) as Transform);
+                this.mNowPos = this.mPosArray[_index - 1] as Transform;
                 _bossPos = this.mBoss.transform.position;
                 _bossPos.x = this.mNowPos.position.x;
                 this.mBoss.transform.position = _bossPos;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 
 /// <summary>
@@ -67,7 +66,7 @@ public class BounceWallEffect : MonoBehaviour
     {
         while ((this.mMark2List.length != 0))
         {
-            GameObject _mark = RuntimeServices.Coerce(this.mMark2List.pop(), typeof(GameObject)) as GameObject;
+            GameObject _mark = this.mMark2List.pop() as GameObject;
             UnityEngine.Object.Destroy(_mark);
         }
         if ((bool)this.mMarkeff)

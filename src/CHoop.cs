@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Hoop state machine. 0 is idle, 1 is playing Start, 2 is looping, 3 is hit and waiting, 4 is

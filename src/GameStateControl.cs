@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -388,13 +387,7 @@ public class GameStateControl : MonoBehaviour
 		m_Playing_socreShow.setNumber(m_totalScore);
 		mPlayingLevelShow.setNumber(m_level);
 		m_Sling.reStart();
-		// The table is untyped, so the entry is coerced to int[] when needed.
-		object obj = m_ballConfig[m_level - 1];
-		if (!(obj is int[]))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(int[]));
-		}
-		int[] array = (int[])obj;
+		int[] array = (int[])m_ballConfig[m_level - 1];
 		// Balls left from the previous attempt are cleared before the list is refilled from index
 		// 0.
 		for (int i = 0; i < m_BallList.Length; i++)

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MiniGameControl : MonoBehaviour
@@ -111,10 +110,8 @@ public class MiniGameControl : MonoBehaviour
         m_Playing_socreShow.setNumber(mScore);
         mGunSpace.reStart();
         // mNowMiniLevel must be 1 to 5. Other values index outside m_ballConfig.
-        object temp = m_ballConfig[mNowMiniLevel - 1];
-        // UnityScript.Lang.Array stores entries as object, so the value is coerced back to int[].
-        if (!(temp is int[])) temp = Boo.Lang.Runtime.RuntimeServices.Coerce(temp, typeof(int[]));
-        int[] balls = (int[]) temp;
+        // UnityScript.Lang.Array stores entries as object, so the value is cast back to int[].
+        int[] balls = (int[]) m_ballConfig[mNowMiniLevel - 1];
         int i = 0;
         // Destroys the previous round's balls before creating new ones, so a restart leaves none
         // over.

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,7 +32,7 @@ public class SingleNumber : MonoBehaviour
 	public virtual void setNumber(int _n)
 	{
 		m_nowNumber = _n;
-		m_UISpr.spriteName = RuntimeServices.op_Addition(_fName, _n);
+		m_UISpr.spriteName = _fName + _n;
 	}
 
 	/// <summary>
@@ -43,7 +42,7 @@ public class SingleNumber : MonoBehaviour
 	public virtual void resetNowNumber()
 	{
 		m_UISpr = (UISprite)GetComponent("UISprite");
-		m_UISpr.spriteName = RuntimeServices.op_Addition(_fName, m_nowNumber);
+		m_UISpr.spriteName = _fName + m_nowNumber;
 	}
 
 	public virtual void visible(bool _b)

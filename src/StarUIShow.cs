@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -78,16 +77,16 @@ public class StarUIShow : MonoBehaviour
 		if (mIsMiniGame)
 		{
 			array = GlobalData.instance.MiniScoreArr;
-			one = RuntimeServices.UnboxInt32(array[(_level - 1) * 3]);
-			two = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 1]);
-			three = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 2]);
+			one = (int)array[(_level - 1) * 3];
+			two = (int)array[(_level - 1) * 3 + 1];
+			three = (int)array[(_level - 1) * 3 + 2];
 		}
 		else
 		{
 			array = GlobalData.instance.scoreArr;
-			one = RuntimeServices.UnboxInt32(array[(_level - 1) * 3]);
-			two = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 1]);
-			three = RuntimeServices.UnboxInt32(array[(_level - 1) * 3 + 2]);
+			one = (int)array[(_level - 1) * 3];
+			two = (int)array[(_level - 1) * 3 + 1];
+			three = (int)array[(_level - 1) * 3 + 2];
 		}
 		// The first threshold is read but never compared, so every score below the second
 		// threshold still gets one star.

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -17,7 +16,7 @@ public class TitalChange : MonoBehaviour
 	/// </summary>
 	public virtual void setLevel(int Level)
 	{
-		m_UISpr.spriteName = RuntimeServices.op_Addition("C", Level);
+		m_UISpr.spriteName = "C" + Level;
 	}
 
 	public virtual void Main()

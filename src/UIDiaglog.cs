@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -49,20 +48,20 @@ public class UIDiaglog : MonoBehaviour
 		{
 			num = 6;
 		}
-		mGameObjects = (GameObject)Resources.Load(RuntimeServices.op_Addition("Diaglogs/L", num));
+		mGameObjects = (GameObject)Resources.Load("Diaglogs/L" + num);
 		mDiaglog.atlas = (UIAtlas)mGameObjects.GetComponents(typeof(UIAtlas))[0];
 	}
 
 	public virtual void show(int _left, int _Max, bool _time, int _level)
 	{
 		LoadResource(_level);
-		Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Left:", _left), " In:"), _Max - _left), " Max:"), _Max), " Time:"), _time));
+		Debug.Log("Left:" + _left + " In:" + (_Max - _left) + " Max:" + _Max + " Time:" + _time);
 		mDiaglogName = string.Empty;
 		mIsShow = false;
 		if (_time)
 		{
 			// Time-out messages cycle through indices 0..4.
-			mDiaglogName = RuntimeServices.op_Addition("timeOut", GlobalData.instance.mTimeOutLogIndex.ToString());
+			mDiaglogName = "timeOut" + GlobalData.instance.mTimeOutLogIndex.ToString();
 			GlobalData.instance.mTimeOutLogIndex++;
 			if (GlobalData.instance.mTimeOutLogIndex > 4)
 			{
@@ -83,7 +82,7 @@ public class UIDiaglog : MonoBehaviour
 		if (mDiaglogName != string.Empty)
 		{
 			mIsShow = true;
-			mDiaglog.spriteName = RuntimeServices.op_Addition(mDiaglogName, ".png");
+			mDiaglog.spriteName = mDiaglogName + ".png";
 			gameObject.SetActiveRecursively(true);
 		}
 		else

@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -301,7 +300,7 @@ public class UIManager : MonoBehaviour
 		yield return new WaitForSeconds(_value * 0.003f);
 		levelUpShow((int)(_score + _value), _level);
 		// The completion message cycles through sprites "1.png" to "14.png".
-		mL1Diaglog.spriteName = RuntimeServices.op_Addition((GlobalData.instance.mDiagLogIndex + 1).ToString(), ".png");
+		mL1Diaglog.spriteName = (GlobalData.instance.mDiagLogIndex + 1).ToString() + ".png";
 		GlobalData.instance.mDiagLogIndex++;
 		if (GlobalData.instance.mDiagLogIndex >= 14)
 		{

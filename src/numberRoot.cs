@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -12,7 +11,7 @@ public class numberRoot : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		for (int i = 0; i < Extensions.get_length(m_Numbers); i++)
+		for (int i = 0; i < m_Numbers.Length; i++)
 		{
 			SingleNumber singleNumber = m_Numbers[i];
 			singleNumber._id = i;
@@ -27,7 +26,7 @@ public class numberRoot : MonoBehaviour
 
 	public virtual void setNumberType(string _type)
 	{
-		for (int i = 0; i < Extensions.get_length(m_Numbers); i++)
+		for (int i = 0; i < m_Numbers.Length; i++)
 		{
 			SingleNumber singleNumber = m_Numbers[i];
 			singleNumber._fName = _type;
@@ -45,7 +44,7 @@ public class numberRoot : MonoBehaviour
 		int num2 = default(int);
 		int i = 0;
 		SingleNumber singleNumber;
-		for (; i < Extensions.get_length(m_Numbers); i++)
+		for (; i < m_Numbers.Length; i++)
 		{
 			singleNumber = m_Numbers[i];
 			singleNumber.setNumber(0);
@@ -59,7 +58,7 @@ public class numberRoot : MonoBehaviour
 		// increment clause.
 		for (; num != 0; num2 = num % 10, num /= 10, singleNumber = m_Numbers[i], singleNumber.setNumber(num2), i++)
 		{
-			if (i >= Extensions.get_length(m_Numbers))
+			if (i >= m_Numbers.Length)
 			{
 				break;
 			}

@@ -1,4 +1,4 @@
-// Stand-in for UnityScript's dynamic Array and its length extension, as the scripts use them.
+// Stand-in for UnityScript's dynamic Array, as the scripts use it.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -36,10 +36,5 @@ namespace UnityScript.Lang
 		public object Shift() => shift();
 		public void RemoveAt(int index) => items.RemoveAt(index);
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
 	}
 }
