@@ -69,7 +69,7 @@ public class BounceWallEffect : MonoBehaviour
             GameObject _mark = this.mMark2List.pop() as GameObject;
             UnityEngine.Object.Destroy(_mark);
         }
-        if ((bool)this.mMarkeff)
+        if (this.mMarkeff)
         {
             this.mMarkeff.endLevel();
         }
@@ -91,7 +91,7 @@ public class BounceWallEffect : MonoBehaviour
 	
     public virtual void restart(int _level)
     {
-        if ((bool)this.mMarkeff)
+        if (this.mMarkeff)
         {
             this.mMarkeff.beginLevel(_level);
         }

@@ -660,7 +660,7 @@ public class GameStateControl : MonoBehaviour
 		{
 			// Each frame adds the remaining amount divided by lastTime, plus 1, so the count
 			// always advances. For example, 900 over 2 goes 451, 676, 789, and so on.
-			thisnum = (int)((float)thisnum + (float)(_scores - thisnum) / lastTime + 1f);
+			thisnum = (int)(thisnum + (_scores - thisnum) / lastTime + 1f);
 			m_Playing_socreShow.setNumber(m_totalScore + thisnum);
 			if (thisnum >= _scores)
 			{

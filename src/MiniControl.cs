@@ -48,12 +48,12 @@ public class MiniControl : MonoBehaviour
             this.backRoll.pixelInset = new Rect(-64f, -64f, 128.5f, 128.5f);
             this.m_maxMove = 50f;
         }
-        this.widthInv = 1f / (float)Screen.width;
-        this.heightInv = 1f / (float)Screen.height;
+        this.widthInv = 1f / Screen.width;
+        this.heightInv = 1f / Screen.height;
         // m_buttomObj is placed in viewport units from 0 to 1, so it is scaled to pixels for the
         // rest point.
-        this.startX = this.m_buttomObj.transform.position.x * (float)Screen.width;
-        this.startY = this.m_buttomObj.transform.position.y * (float)Screen.height;
+        this.startX = this.m_buttomObj.transform.position.x * Screen.width;
+        this.startY = this.m_buttomObj.transform.position.y * Screen.height;
         this.setXY(this.startX, this.startY);
         this.m_isKeyDown = 0;
         this.m_sGunSpace = (GunSpace)this.m_gunObject.GetComponent("GunSpace");

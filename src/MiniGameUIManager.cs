@@ -189,7 +189,7 @@ public class MiniGameUIManager : MonoBehaviour
         }
         this.m_isGameOver = true;
         // Levels are 1-based, so mMiniDatas[_level - 1] is the data for _level.
-        LevelData _data  = (LevelData)GlobalData.instance.mMiniDatas[_level - 1] ;
+        LevelData _data = GlobalData.instance.mMiniDatas[_level - 1];
         // The best score is only saved when it is strictly higher, so a tie is not written again.
         if (_score > _data.mMaxSocre)
         {
