@@ -158,7 +158,7 @@ public class BounceWallEffect : MonoBehaviour
     /// <summary>
     /// Levels above 5 use the look of index 5, so all four lists need at least six entries.
     /// </summary>
-    public virtual void changeWallMatrail(int _bigLevel)
+    public virtual void changeWallMaterial(int _bigLevel)
     {
         if ((_bigLevel > 5))
         {

@@ -8,11 +8,11 @@ public class CRellSnare : MonoBehaviour
     public Material mNormalMatr;
     public Material mDeadMatr;
     /// <summary>
-    /// mFactory is a multiplier on the original x scale from mOrg. mFang is the direction, with -1
+    /// mFactor is a multiplier on the original x scale from mOrg. mFang is the direction, with -1
     /// for shrinking and +1 for growing.
     /// </summary>
     private float mOrg;
-    private float mFactory;
+    private float mFactor;
     private float mSpeed;
     private int mFang;
     private bool mIsChange;
@@ -28,7 +28,7 @@ public class CRellSnare : MonoBehaviour
     public virtual void Awake()
     {
         mOrg = transform.localScale.x;
-        mFactory = 1;
+        mFactor = 1;
         mFang = -1;
         mSpeed = 5;
     }
@@ -43,23 +43,23 @@ public class CRellSnare : MonoBehaviour
         renderer.material = mNormalMatr;
         transform.collider.enabled = true;
         // Every round starts full size and shrinks first.
-        mFactory = 1;
+        mFactor = 1;
         mFang = -1;
-        setSacale(1);
+        setScale(1);
         randomTime();
         mIsChange = false;
         mTimes = 0;
     }
 
-    public virtual void setSacale(float factory)
+    public virtual void setScale(float factor)
     {
         // Both x and y come from the original x scale, so a reel authored with x and y unequal
-        // becomes uniform after setSacale.
-        float tempX = factory * mOrg;
+        // becomes uniform after setScale.
+        float tempX = factor * mOrg;
         Vector3 tempVec = transform.localScale;
         tempVec.x = tempX;
         transform.localScale = tempVec;
-        float tempY = factory * mOrg;
+        float tempY = factor * mOrg;
         var tempVec1 = transform.localScale;
         tempVec1.y = tempY;
         transform.localScale = tempVec1;
@@ -77,23 +77,23 @@ public class CRellSnare : MonoBehaviour
         if (mIsChange)
         {
             // At speed 5 a full swing from 1.0 to 0.3 takes about 0.14 s.
-            mFactory += mFang * mSpeed * Time.deltaTime;
+            mFactor += mFang * mSpeed * Time.deltaTime;
             // Clamps to the range from mMinScale to 1, flips direction and pauses again.
-            if (mFactory > 1)
+            if (mFactor > 1)
             {
                 mFang = -1;
-                mFactory = 1;
+                mFactor = 1;
                 mIsChange = false;
                 randomTime();
             }
-            else if (mFactory < mMinScale)
+            else if (mFactor < mMinScale)
             {
                 mFang = 1;
-                mFactory = mMinScale;
+                mFactor = mMinScale;
                 mIsChange = false;
                 randomTime();
             }
-            setSacale(mFactory);
+            setScale(mFactor);
         }
         else
         {

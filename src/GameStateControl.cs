@@ -16,13 +16,13 @@ public class GameStateControl : MonoBehaviour
 	[NonSerialized]
 	public static GameStateControl instance;
 
-	public numberRoot m_Playing_socreShow;
+	public numberRoot m_Playing_scoreShow;
 
 	public numberRoot mPlayingLevelShow;
 
 	public GunSpace m_Sling;
 
-	public UpSocre mUpSocre;
+	public UpSocre mUpScore;
 
 	public GameObject mGunFrame;
 
@@ -111,7 +111,7 @@ public class GameStateControl : MonoBehaviour
 
 	private float m_speed;
 
-	public bool mIsPlayMoive;
+	public bool mIsPlayMovie;
 
 	public GameStateControl()
 	{
@@ -187,14 +187,14 @@ public class GameStateControl : MonoBehaviour
 
 	public virtual void PlayOver()
 	{
-		mIsPlayMoive = false;
+		mIsPlayMovie = false;
 	}
 
 	public virtual void Update()
 	{
 		float deltaTime = Time.deltaTime;
 		// While the scene-change movie plays, the walls are frozen.
-		if (mIsLoad && mIsPlayMoive)
+		if (mIsLoad && mIsPlayMovie)
 		{
 			return;
 		}
@@ -289,7 +289,7 @@ public class GameStateControl : MonoBehaviour
 			else if (mSceneIndex != (m_level - 1) / 5 + 1 && m_level % 5 == 1)
 			{
 				mIsLoad = true;
-				mIsPlayMoive = true;
+				mIsPlayMovie = true;
 				if (mScene != null)
 				{
 					UnityEngine.Object.Destroy(mScene);
@@ -324,8 +324,8 @@ public class GameStateControl : MonoBehaviour
 		{
 			num = 5;
 		}
-		mBounceWalleffects[0].changeWallMatrail(num);
-		mBounceWalleffects[1].changeWallMatrail(num);
+		mBounceWalleffects[0].changeWallMaterial(num);
+		mBounceWalleffects[1].changeWallMaterial(num);
 		int num2 = (m_level - 1) / 5;
 		// A new scene is built on the first level of a block, or when none exists yet.
 		if (m_level % 5 == 1 || mScene == null)
@@ -384,7 +384,7 @@ public class GameStateControl : MonoBehaviour
 		mBounceWalleffects[0].restart(m_level - 1);
 		mBounceWalleffects[1].restart(m_level - 1);
 		m_totalScore = 0;
-		m_Playing_socreShow.setNumber(m_totalScore);
+		m_Playing_scoreShow.setNumber(m_totalScore);
 		mPlayingLevelShow.setNumber(m_level);
 		m_Sling.reStart();
 		int[] array = (int[])m_ballConfig[m_level - 1];
@@ -434,7 +434,7 @@ public class GameStateControl : MonoBehaviour
 		// with score 1 gives 700 + 2*100 = 900. An unknown type starts from 0.
 		int num2 = type - score;
 		num += num2 * 100;
-		mUpSocre.showSocre(_pos, num, 2f, false);
+		mUpScore.showScore(_pos, num, 2f, false);
 		m_leftHits--;
 		StartCoroutine_Auto(accumulateScores(num, 2f));
 		SoundManager.instance.playEffect(6);
@@ -631,7 +631,7 @@ public class GameStateControl : MonoBehaviour
 			// Unused balls are taken from the end of the list, since the last ones loaded are
 			// fired last.
 			ball = m_BallList[config.Length - 1 - i];
-			_creatBonusTxt(ball.transform);
+			_createBonusTxt(ball.transform);
 			UnityEngine.Object.Instantiate(iFireWork, ball.transform.position, Quaternion.identity);
 			ball.SetActiveRecursively(false);
 			StartCoroutine_Auto(accumulateScores(100, 2f));
@@ -661,7 +661,7 @@ public class GameStateControl : MonoBehaviour
 			// Each frame adds the remaining amount divided by lastTime, plus 1, so the count
 			// always advances. For example, 900 over 2 goes 451, 676, 789, and so on.
 			thisnum = (int)(thisnum + (_scores - thisnum) / lastTime + 1f);
-			m_Playing_socreShow.setNumber(m_totalScore + thisnum);
+			m_Playing_scoreShow.setNumber(m_totalScore + thisnum);
 			if (thisnum >= _scores)
 			{
 				m_totalScore += _scores;
@@ -671,13 +671,13 @@ public class GameStateControl : MonoBehaviour
 		}
 	}
 
-	private void _creatBonusTxt(Transform ball)
+	private void _createBonusTxt(Transform ball)
 	{
 		GameObject gameObject = UnityEngine.Object.Instantiate(bonusTxtPrefab) as GameObject;
-		UpSocre upSocre = (UpSocre)gameObject.GetComponent("UpSocre");
+		UpSocre upScore = (UpSocre)gameObject.GetComponent("UpSocre");
 		Board obj = (Board)gameObject.GetComponent("Board");
 		obj.cameraToLookAt = mainCamera;
-		upSocre.showSocre(ball, 100, 0.5f, true);
+		upScore.showScore(ball, 100, 0.5f, true);
 	}
 
 	public virtual void Main()

@@ -206,22 +206,22 @@ public class GlobalData : MonoBehaviour {
 			{
 				t.mOpen = true;
 			}
-			t.mMaxSocre = PlayerPrefs.GetInt(scoreStr+(i+1),0);
-			t.mMaxStar = setStarsFromSocre(t.mMaxSocre,i+1);
+			t.mMaxScore = PlayerPrefs.GetInt(scoreStr+(i+1),0);
+			t.mMaxStar = setStarsFromScore(t.mMaxScore,i+1);
 			
 			mDatas[i] = t;
 		}
 		
 		for(int i=0;i<5;++i){
 			var t = new LevelData();
-			t.mMaxSocre = PlayerPrefs.GetInt(MiniScoreStr+(i+1),0);
+			t.mMaxScore = PlayerPrefs.GetInt(MiniScoreStr+(i+1),0);
 			// A mini-game counts as open only once a nonzero best score has been saved for it.
-			if(t.mMaxSocre==0)
+			if(t.mMaxScore==0)
 				t.mOpen = false;
 			else
 				t.mOpen = true;
 			t.Level = i+1;
-			t.mMaxStar = setStarsFromMiniSocre(t.mMaxSocre,i+1);
+			t.mMaxStar = setStarsFromMiniScore(t.mMaxScore,i+1);
 			
 			mMiniDatas[i] = t;
 		}
@@ -233,7 +233,7 @@ public class GlobalData : MonoBehaviour {
 	public void sendAllScore(){
 		int t_all = 0;
 		foreach(LevelData t in mDatas){
-			t_all += t.mMaxSocre;
+			t_all += t.mMaxScore;
 		}
 		CloackNative.instance.reportScore(t_all);
 	}
@@ -242,18 +242,18 @@ public class GlobalData : MonoBehaviour {
 	/// _level is 1-based; 0 or above 30 indexes outside scoreArr. Example for level 1: score 1350
 	/// meets 1300 but not 1400, giving 2 stars.
 	/// </summary>
-	private int setStarsFromSocre(int _nowscire,int _level){
+	private int setStarsFromScore(int _nowScore,int _level){
 		int t1 = (int)scoreArr[(_level-1)*3];
 		int t2 = (int)scoreArr[(_level-1)*3+1];
 		int t3 = (int)scoreArr[(_level-1)*3+2];
 		
 		int t_star = 0;
 		
-		if(_nowscire>=t3)
+		if(_nowScore>=t3)
 			t_star = 3;
-		else if(_nowscire>=t2)
+		else if(_nowScore>=t2)
 			t_star = 2;
-		else if(_nowscire>=t1)
+		else if(_nowScore>=t1)
 			t_star = 1;
 		else
 			t_star = 0;
@@ -261,18 +261,18 @@ public class GlobalData : MonoBehaviour {
 		return t_star;
 	}
 	
-	private int setStarsFromMiniSocre(int _nowscire,int _level){
+	private int setStarsFromMiniScore(int _nowScore,int _level){
 		int t1 = (int)MiniScoreArr[(_level-1)*3];
 		int t2 = (int)MiniScoreArr[(_level-1)*3+1];
 		int t3 = (int)MiniScoreArr[(_level-1)*3+2];
 		
 		int t_star = 0;
 		
-		if(_nowscire>=t3)
+		if(_nowScore>=t3)
 			t_star = 3;
-		else if(_nowscire>=t2)
+		else if(_nowScore>=t2)
 			t_star = 2;
-		else if(_nowscire>=t1)
+		else if(_nowScore>=t1)
 			t_star = 1;
 		else
 			t_star = 0;
@@ -302,13 +302,13 @@ public class GlobalData : MonoBehaviour {
 	/// is saved as given without comparing to the stored best.
 	/// </summary>
 	public void setLevelScore(int _l,int _score){
-		var t = setStarsFromSocre(mDatas[_l-1].mMaxSocre,_l);
+		var t = setStarsFromScore(mDatas[_l-1].mMaxScore,_l);
 		mDatas[_l-1].mMaxStar = t;
 		PlayerPrefs.SetInt(scoreStr+_l,_score);
 	}
 	
 	public void setMiniLevelScore(int _l,int _score){
-		var t = setStarsFromMiniSocre(mMiniDatas[_l-1].mMaxSocre,_l);
+		var t = setStarsFromMiniScore(mMiniDatas[_l-1].mMaxScore,_l);
 		mMiniDatas[_l-1].mMaxStar = t;
 		PlayerPrefs.SetInt(MiniScoreStr+_l,_score);
 	}

@@ -5,7 +5,7 @@ using UnityEngine;
 public class GunAnimation : MonoBehaviour
 {
     public BallAnimation mScript;
-    public float mDelyTime;
+    public float mDelayTime;
     private bool mIsUp;
     private float mOrgY;
     private UnityEngine.Quaternion mRotation;
@@ -14,7 +14,7 @@ public class GunAnimation : MonoBehaviour
 
     public GunAnimation()
     {
-        mDelyTime = 0.3f;
+        mDelayTime = 0.3f;
     }
 
     public virtual void Awake()
@@ -55,7 +55,7 @@ public class GunAnimation : MonoBehaviour
         {
             mTime += Time.deltaTime;
             // With the default 0.3 s delay, the gun starts rising 0.3 s after startUp.
-            if (mTime > mDelyTime)
+            if (mTime > mDelayTime)
             {
                 float tempY = transform.localPosition.y + mSpeed * Time.deltaTime;
                 Vector3 tempVec = transform.localPosition;

@@ -27,7 +27,7 @@ public class GunSpace : MonoBehaviour {
 	private int m_isAnimation;
 	private int m_isStartAni =0;
 	private BallAnimation m_ballAni;
-	private float m_beiginTime;
+	private float m_beginTime;
 	
 	private UnityScript.Lang.Array mBallList;
 	private UnityScript.Lang.Array mBallScoreList;
@@ -40,7 +40,7 @@ public class GunSpace : MonoBehaviour {
 	private Vector3 m_tempPos;
 	
 	public bool mEffectEnable;
-	public int mEffectWallEnabcle = 0;
+	public int mEffectWallEnable = 0;
 	
 	float m_distance = 3;
 	
@@ -60,11 +60,11 @@ public class GunSpace : MonoBehaviour {
 		m_initY = m_camera.transform.localEulerAngles.y;
 		m_isAnimation = 1;
 		m_isStartAni = 0;
-		m_beiginTime = 0;
+		m_beginTime = 0;
 		m_tempPos = new Vector3();
 		
 		mEffectEnable = true;
-		mEffectWallEnabcle = 0;
+		mEffectWallEnable = 0;
 		
 		if(Screen.width==480&&Screen.height==320)
 		{
@@ -131,7 +131,7 @@ public class GunSpace : MonoBehaviour {
 			m_ballAni = m_ball.GetComponentInChildren(typeof(BallAnimation)) as BallAnimation;
 			m_isStartAni = 0;
 			m_isAnimation = 1;
-			m_beiginTime = 0;
+			m_beginTime = 0;
 			
 			m_ball.rigidbody.active = true;
 			m_ball.transform.parent = m_game.transform;
@@ -149,7 +149,7 @@ public class GunSpace : MonoBehaviour {
 	public virtual void reStart(){
 		m_isAnimation =1;
 		m_isStartAni = 0;
-		m_beiginTime = 0;
+		m_beginTime = 0;
 		m_out =0;
 		m_isShoot = false;
 		
@@ -181,13 +181,13 @@ public class GunSpace : MonoBehaviour {
 		if(m_isAnimation !=0 )
 		{
 			if(m_isStartAni > 0){
-				m_beiginTime += Time.deltaTime;
+				m_beginTime += Time.deltaTime;
 				
 				// Moving by m_tempPos*dt/0.6 spreads the full offset over 0.6 seconds.
 				m_ball.transform.position += m_tempPos*Time.deltaTime/0.6f;
 				
 				m_ball.rigidbody.useGravity = false;
-				if(m_beiginTime>0.6f){
+				if(m_beginTime>0.6f){
 					resetBallPos();
 					m_isAnimation = 0;
 					m_ballAni.changeTheAnimation(3);
@@ -317,7 +317,7 @@ public class GunSpace : MonoBehaviour {
 		SoundManager.instance.playEffect(5);
 		
 		mEffectEnable = true;
-		mEffectWallEnabcle++;
+		mEffectWallEnable++;
 	}
 
 	/// <summary>

@@ -10,7 +10,7 @@ public class HelperShow : MonoBehaviour {
     public Collider mC3;
     public Collider mC4;
 
-	private bool mLisean;
+	private bool mListen;
     UISprite m_UISpr;
 
     public Material mHelpL;
@@ -56,7 +56,7 @@ public class HelperShow : MonoBehaviour {
 
     public void Update()
     {
-        if (!mLisean)
+        if (!mListen)
             return;
         if (Input.GetMouseButtonDown(0))
             check();
@@ -100,7 +100,7 @@ public class HelperShow : MonoBehaviour {
     /// </summary>
     public void show()
     {
-        mLisean = true;
+        mListen = true;
         if (mC1) mC1.active = false;
         if (mC2) mC2.active = false;
         if (mC3) mC3.active = false;
@@ -114,7 +114,7 @@ public class HelperShow : MonoBehaviour {
     }
     public void hide()
     {
-        mLisean = false;
+        mListen = false;
         if (mC1) mC1.active = true;
         if (mC2) mC2.active = true;
         if (mC3) mC3.active = true;

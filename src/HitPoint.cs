@@ -6,7 +6,7 @@ public class HitPoint : MonoBehaviour {
 	public int type;
 	public int id;
 	
-	public int socre = 100;
+	public int score = 100;
 	public bool m_enable;//这个点是否有效
 	public int m_leftTime = 1;
 	public GameObject mShowObj;
@@ -23,11 +23,11 @@ public class HitPoint : MonoBehaviour {
 		m_enable = true;
 		var t_type = type;
 		if(t_type==1)
-			socre = 100;
+			score = 100;
 		else if(t_type==2)
-			socre = 300;
+			score = 300;
 		else if(t_type==3)
-			socre = 500;
+			score = 500;
 			
 		if(mShowObj)
 			mShowObj.renderer.enabled = false;

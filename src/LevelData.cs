@@ -3,7 +3,7 @@ public class LevelData
 {
     public int Level;      //关卡
     public bool mOpen = false;
-    public int mMaxSocre;
+    public int mMaxScore;
     public int mMaxStar;
 
     public LevelData()

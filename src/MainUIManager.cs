@@ -45,7 +45,7 @@ public class MainUIManager : MonoBehaviour {
 		Time.timeScale = 1;
 		
 		// Returning from a game goes straight to level select and skips the login call.
-		if(Once.instance.mIsReturnFormGame)
+		if(Once.instance.mIsReturnFromGame)
 			enterSelectUI();
 		else handleLogin();
 		

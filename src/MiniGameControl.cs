@@ -14,7 +14,7 @@ public class MiniGameControl : MonoBehaviour
     public int mNowMiniLevel;
     public UpSocre mUpScore;
     public GunSpace mGunSpace;
-    public numberRoot m_Playing_socreShow;
+    public numberRoot m_Playing_scoreShow;
     public numberRoot mPlayingLevelShow;
     public GameObject bonusTxtPrefab;
     public Camera mainCamera;
@@ -107,7 +107,7 @@ public class MiniGameControl : MonoBehaviour
     {
         mScore = 0;
         mWallEffect.clearMark();
-        m_Playing_socreShow.setNumber(mScore);
+        m_Playing_scoreShow.setNumber(mScore);
         mGunSpace.reStart();
         // mNowMiniLevel must be 1 to 5. Other values index outside m_ballConfig.
         // UnityScript.Lang.Array stores entries as object, so the value is cast back to int[].
@@ -165,7 +165,7 @@ public class MiniGameControl : MonoBehaviour
 
     public virtual void addScore(Transform _pos, int _score)
     {
-        mUpScore.showSocre(_pos, _score, 2f, false);
+        mUpScore.showScore(_pos, _score, 2f, false);
         StartCoroutine(accumulateScores(_score, 2f));
     }
 
@@ -194,7 +194,7 @@ public class MiniGameControl : MonoBehaviour
 			// The unshot balls are taken from the end of the level's list, assuming balls are
 			// fired from the front.
 			var temp = m_BallList [(m_ballConfig[mNowMiniLevel - 1] as int[]).Length - 1 - k] as GameObject;
-			_creatBonusTxt (temp.transform);
+			_createBonusTxt (temp.transform);
 			
 			Instantiate (iFireWork, temp.transform.position, Quaternion.identity);
 			temp.SetActiveRecursively (false);
@@ -222,7 +222,7 @@ public class MiniGameControl : MonoBehaviour
             // Example for 200 points over 2: temp goes 0, 101, 151, 176, and so on, each step
             // being half the remainder plus 1, until it reaches 200 or more.
             temp = (int)(temp + ((_scores - temp) / lastTime + 1));
-            m_Playing_socreShow.setNumber(mScore + temp);
+            m_Playing_scoreShow.setNumber(mScore + temp);
             if (temp >= _scores)
             {
                 // mScore gets the exact value even when temp overshoots.
@@ -233,14 +233,14 @@ public class MiniGameControl : MonoBehaviour
         }
     }
 
-    private void _creatBonusTxt(Transform ball)
+    private void _createBonusTxt(Transform ball)
     {
         GameObject tempGo = (GameObject) Instantiate(bonusTxtPrefab);
-        UpSocre upUp = (UpSocre) tempGo.GetComponent("UpSocre");
+        UpSocre upScore = (UpSocre) tempGo.GetComponent("UpSocre");
         // The bonus prefab must carry both UpSocre and Board components.
         Board board = (Board) tempGo.GetComponent("Board");
         board.cameraToLookAt = mainCamera;
-        upUp.showSocre(ball, 100, 0.5f, true);
+        upScore.showScore(ball, 100, 0.5f, true);
     }
 
     public virtual void Main()

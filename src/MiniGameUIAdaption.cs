@@ -7,7 +7,7 @@ public class MiniGameUIAdaption : MonoBehaviour
     public Transform pauseBtn;
     public Transform helpBtn;
     public Transform timeCount;
-    public Transform tottalScoreTxt;
+    public Transform totalScoreTxt;
     public Transform levelTxt;
     public Transform changeGunBtn;
 
@@ -25,7 +25,7 @@ public class MiniGameUIAdaption : MonoBehaviour
             // The x values of timeCount track pauseBtn within 2 units in each branch, so keep them
             // together when moving either.
             timeCount.localPosition = new UnityEngine.Vector3(-373, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(350, 153, -5);
         }
@@ -40,7 +40,7 @@ public class MiniGameUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-460, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-365, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-462, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(52, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(52, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(58, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(450, 153, -5);
         }
@@ -49,7 +49,7 @@ public class MiniGameUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-440, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-352, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-440, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(30, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(30, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(32, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(427, 153, -5);
         }
@@ -58,7 +58,7 @@ public class MiniGameUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-504, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-413, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-502, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(87, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(87, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(91, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(485, 153, -5);
         }

@@ -135,7 +135,7 @@ public class MiniGameUIManager : MonoBehaviour
     {
         SoundManager.instance.StopBack();
         GlobalData.instance.mNowState = 0;
-        Once.instance.mIsReturnFormGame = true;
+        Once.instance.mIsReturnFromGame = true;
 		
         Application.LoadLevel("Load");
     }
@@ -144,7 +144,7 @@ public class MiniGameUIManager : MonoBehaviour
     /// Bonus is proportional to the remaining time, from 0 to 1000; for example 2 s left of 5 s
     /// gives 400.
     /// </summary>
-    private  float countTimeBounes()
+    private  float countTimeBonus()
     {
         float _rate = this.m_leftTime / this.m_maxTime;
         return 1000f * _rate;
@@ -160,7 +160,7 @@ public class MiniGameUIManager : MonoBehaviour
     /// </summary>
     public virtual IEnumerator checkEnd(int _score, int _level)
     {
-        float _value = this.countTimeBounes();
+        float _value = this.countTimeBonus();
         MiniGameControl.instance.StartCoroutine_Auto(MiniGameControl.instance.accumulateScores((int)_value, 30f));
         this.m_timeTick.StartCoroutine_Auto(this.m_timeTick.countScores(this.m_leftTime, this.m_maxTime));
         // Waits 3 ms per bonus point; a 400 bonus waits 1.2 s, and no bonus shows the result at
@@ -191,17 +191,17 @@ public class MiniGameUIManager : MonoBehaviour
         // Levels are 1-based, so mMiniDatas[_level - 1] is the data for _level.
         LevelData _data = GlobalData.instance.mMiniDatas[_level - 1];
         // The best score is only saved when it is strictly higher, so a tie is not written again.
-        if (_score > _data.mMaxSocre)
+        if (_score > _data.mMaxScore)
         {
-            _data.mMaxSocre = _score;
+            _data.mMaxScore = _score;
             GlobalData.instance.setMiniLevelScore(_level, _score);
         }
         this.m_ResultShow.setNumber(_score);
-        this.m_BestShow.setNumber(_data.mMaxSocre);
+        this.m_BestShow.setNumber(_data.mMaxScore);
         this.m_levelUpUI.SetActiveRecursively(true);
         this.m_pauseBtn.hide();
         this.m_mask.SetActiveRecursively(true);
-        this.m_StarRule.setStarsFromSocre(_score, _level);
+        this.m_StarRule.setStarsFromScore(_score, _level);
     }
     
     /// <summary>

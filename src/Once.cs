@@ -16,7 +16,7 @@ public class Once : MonoBehaviour
 	/// </summary>
 	public int mMiniGameInLevel = -1;
 
-	public bool mIsReturnFormGame;
+	public bool mIsReturnFromGame;
 
 	public bool mIsIphone;
 

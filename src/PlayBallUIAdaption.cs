@@ -7,7 +7,7 @@ public class PlayBallUIAdaption : MonoBehaviour
     public Transform pauseBtn;
     public Transform helpBtn;
     public Transform timeCount;
-    public Transform tottalScoreTxt;
+    public Transform totalScoreTxt;
     public Transform levelTxt;
     public Transform changeGunBtn;
     public Transform TurnHelpPage;
@@ -24,7 +24,7 @@ public class PlayBallUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-371, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-286, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-373, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(-47, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(350, 153, -5);
             // Only x is scaled on ipad, which narrows the help page to 90 percent. The wider
@@ -41,7 +41,7 @@ public class PlayBallUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-460, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-365, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-462, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(52, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(52, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(58, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(450, 153, -5);
             TurnHelpPage.localScale = new UnityEngine.Vector3(1.1f, 1, 1);
@@ -51,7 +51,7 @@ public class PlayBallUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-440, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-352, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-440, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(30, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(30, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(32, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(427, 153, -5);
             TurnHelpPage.localScale = new UnityEngine.Vector3(1.1f, 1, 1);
@@ -61,7 +61,7 @@ public class PlayBallUIAdaption : MonoBehaviour
             pauseBtn.localPosition = new UnityEngine.Vector3(-504, 260, 0);
             helpBtn.localPosition = new UnityEngine.Vector3(-413, 260, -5);
             timeCount.localPosition = new UnityEngine.Vector3(-502, 5.3f, 0);
-            tottalScoreTxt.localPosition = new UnityEngine.Vector3(87, 0, 0);
+            totalScoreTxt.localPosition = new UnityEngine.Vector3(87, 0, 0);
             levelTxt.localPosition = new UnityEngine.Vector3(91, 0, 0);
             changeGunBtn.localPosition = new UnityEngine.Vector3(485, 153, -5);
             // iphone5 is the only device that scales y as well, to 110 percent.

@@ -8,7 +8,7 @@ public class PlayingHelp : MonoBehaviour {
     public Collider mC2;
     public Collider mC3;
 
-    private bool mLisean;
+    private bool mListen;
 	// Use this for initialization
 	public void  Start () {
 		gameObject.SetActiveRecursively(false);
@@ -18,7 +18,7 @@ public class PlayingHelp : MonoBehaviour {
 	public void  Update () {
 
 		// While shown, any left click closes it and restores time scale.
-		if(!mLisean)
+		if(!mListen)
 			return;
 		if(Input.GetMouseButtonDown(0))
 		{
@@ -28,13 +28,13 @@ public class PlayingHelp : MonoBehaviour {
 	
 	public void show()
     {
-        mLisean = true;
+        mListen = true;
         Time.timeScale = 0;
         gameObject.SetActiveRecursively(true);
     }
     public void hide()
     {
-        mLisean = false;
+        mListen = false;
         Time.timeScale = 1;
         gameObject.SetActiveRecursively(false);
     }

@@ -13,7 +13,7 @@ public class Scroll : MonoBehaviour
 
     public GameObject mBackMask ; // = null;
 
-    public GameObject mScorll ; // = null;
+    public GameObject mScroll ; // = null;
 
     public GameObject mTitle ; // = null;
 
@@ -51,7 +51,7 @@ public class Scroll : MonoBehaviour
             // State 0 starts the scroll clip, 1 waits 2 s, 2 fades the level icons in, 3 fades out
             // the icon of the cleared level, and 4 waits 2.5 s before PlayOver.
             case 0:
-                this.mScorll.animation.Play("Take 001");
+                this.mScroll.animation.Play("Take 001");
                 this.mTime = 2f;
                 this.mState = 1;
                 break;

@@ -4,10 +4,10 @@ using UnityEngine;
 public class SlingLinkPoint : MonoBehaviour {
 	public Transform m_movePoint;//移动中心
 	public Transform m_ScaleY;//Y轴缩放
-	public float m_factory;//比例系数
+	public float m_factor;//比例系数
 
 	public SlingLinkPoint(){
-		m_factory = 0.245f;
+		m_factor = 0.245f;
 	}
 
 	public virtual void Start () {
@@ -15,7 +15,7 @@ public class SlingLinkPoint : MonoBehaviour {
 	}
 	
 	public virtual void Update () {
-		// Distance to m_movePoint, scaled by m_factory, sets the band's y stretch; 10 units gives
+		// Distance to m_movePoint, scaled by m_factor, sets the band's y stretch; 10 units gives
 		// 2.45.
 		var t = m_movePoint.transform.position.x-transform.position.x;
 		var t2 = m_movePoint.transform.position.y-transform.position.y;
@@ -23,7 +23,7 @@ public class SlingLinkPoint : MonoBehaviour {
 		var v = new Vector3(t,t2,t3-transform.position.z);
 		
 		var t_m = Mathf.Sqrt(v.x*v.x+v.y*v.y+v.z*v.z);
-		var t_m2 = t_m*m_factory;
+		var t_m2 = t_m*m_factor;
 		var v_sy = m_ScaleY.transform.localScale;
 		v_sy.y = t_m2;
 		m_ScaleY.transform.localScale = v_sy;

@@ -12,7 +12,7 @@ public class SlingSpace : MonoBehaviour {
 	public GameObject m_ballStartPos;
 	public GameObject m_ballStraightTargetPos;
 	public Transform iFireWork;
-    public MyControlSling m_contral;
+    public MyControlSling m_control;
     private GameObject m_ball;
     private GameObject m_game;
     public Transform m_slice;
@@ -33,7 +33,7 @@ public class SlingSpace : MonoBehaviour {
 
     private int m_isStartAni;
     private BallAnimation m_ballAni;
-    private float m_beiginTime;
+    private float m_beginTime;
 
     /// <summary>
     /// Farthest pull distance along local z; the slice is clamped here while held.
@@ -63,7 +63,7 @@ public class SlingSpace : MonoBehaviour {
 
         m_isAnimation = 1;
 		m_isStartAni = 0;
-        m_beiginTime = 0;
+        m_beginTime = 0;
     }
     /// <summary>
     /// Each ball is placed on the matching m_ballPos slot, so m_ballPos must be at least as long as
@@ -93,7 +93,7 @@ public class SlingSpace : MonoBehaviour {
             m_ballAni = (BallAnimation)m_ball.GetComponentInChildren(typeof(BallAnimation));
 			m_isStartAni = 0;
             m_isAnimation = 1;
-            m_beiginTime = 0;
+            m_beginTime = 0;
             m_ball.rigidbody.active = true;
             m_ball.rigidbody.Sleep();
 
@@ -109,7 +109,7 @@ public class SlingSpace : MonoBehaviour {
     {
         m_isAnimation = 1;
 		m_isStartAni = 0;
-        m_beiginTime = 0;
+        m_beginTime = 0;
         m_out = 0;
         m_slice.transform.localPosition = new Vector3(m_slice.transform.localPosition.x,m_slice.transform.localPosition.y,0);
 		m_isShoot = false;
@@ -131,8 +131,8 @@ public class SlingSpace : MonoBehaviour {
 			// their slots and allow aiming.
 			if (m_isStartAni > 0)
             {
-                m_beiginTime += Time.deltaTime;
-                if (m_beiginTime > 1)
+                m_beginTime += Time.deltaTime;
+                if (m_beginTime > 1)
                 {
                     for (int i = 0;i < m_ballList.Count;i++)
                     {

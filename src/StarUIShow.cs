@@ -19,7 +19,7 @@ public class StarUIShow : MonoBehaviour
 	{
 	}
 
-	public virtual void addSocre()
+	public virtual void addScore()
 	{
 	}
 
@@ -68,7 +68,7 @@ public class StarUIShow : MonoBehaviour
 	/// <summary>
 	/// The thresholds are three per level, so level 4 reads entries 9, 10 and 11.
 	/// </summary>
-	public virtual void setStarsFromSocre(int _nowscire, int _level)
+	public virtual void setStarsFromScore(int _nowScore, int _level)
 	{
 		UnityScript.Lang.Array array = null;
 		int one = default(int);
@@ -90,7 +90,7 @@ public class StarUIShow : MonoBehaviour
 		}
 		// The first threshold is read but never compared, so every score below the second
 		// threshold still gets one star.
-		int num = (_nowscire < three) ? ((_nowscire >= two) ? 2 : 1) : 3;
+		int num = (_nowScore < three) ? ((_nowScore >= two) ? 2 : 1) : 3;
 		showStar(num);
 	}
 

@@ -8,7 +8,7 @@ public class TimeTick : MonoBehaviour
 
 	public UISprite mSign;
 
-	public SingleNumber mNomber1;
+	public SingleNumber mNumber1;
 
 	public GameObject mgUp;
 
@@ -64,7 +64,7 @@ public class TimeTick : MonoBehaviour
 			{
 				b = 0;
 			}
-			mNomber1.setNumber(b);
+			mNumber1.setNumber(b);
 		}
 	}
 
@@ -72,14 +72,14 @@ public class TimeTick : MonoBehaviour
 	/// Each frame closes a thirtieth of the remaining gap, so the gauge drains quickly at first and
 	/// then slows; it stops within a second of empty and then snaps to zero.
 	/// </summary>
-	public virtual System.Collections.IEnumerator countScores(float tottalLastTime, float maxTime)
+	public virtual System.Collections.IEnumerator countScores(float totalLastTime, float maxTime)
 	{
 		float time = 0;
 		while (true)
 		{
-			time += (tottalLastTime - time) / 30;
-			UpdateTime(tottalLastTime - time, maxTime);
-			if (!(time < tottalLastTime - 1))
+			time += (totalLastTime - time) / 30;
+			UpdateTime(totalLastTime - time, maxTime);
+			if (!(time < totalLastTime - 1))
 			{
 				break;
 			}

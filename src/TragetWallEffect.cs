@@ -32,7 +32,7 @@ public class TragetWallEffect : MonoBehaviour {
 
         // Each shown hit spends one unit of the sling's allowance; at zero or below, hits show
         // nothing.
-        if (GameStateControl.instance.m_Sling.mEffectWallEnabcle <= 0) return ;
+        if (GameStateControl.instance.m_Sling.mEffectWallEnable <= 0) return ;
         // Only the first contact point places the mark.
         ContactPoint contact = collision.contacts[0];
         Mark.transform.parent = this.transform;
@@ -50,7 +50,7 @@ public class TragetWallEffect : MonoBehaviour {
         rot.z = 0;  
         Mark.transform.localRotation = rot;
         Mark.SetActiveRecursively(true);
-        GameStateControl.instance.m_Sling.mEffectWallEnabcle--;
+        GameStateControl.instance.m_Sling.mEffectWallEnable--;
         mIsShow = true;
         // A new hit restarts the 1.5 second timer.
         mTime   = 0;

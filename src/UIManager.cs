@@ -26,7 +26,7 @@ public class UIManager : MonoBehaviour
 
 	public GameObject mMiniGameBtn;
 
-	public GameObject mContiuneBtn;
+	public GameObject mContinueBtn;
 
 	public PauseBtn m_pauseBtn;
 
@@ -87,7 +87,7 @@ public class UIManager : MonoBehaviour
 		}
 		else
 		{
-			continueGameFormMiniGame(GlobalData.instance.mNowState);
+			continueGameFromMiniGame(GlobalData.instance.mNowState);
 		}
 	}
 
@@ -110,7 +110,7 @@ public class UIManager : MonoBehaviour
 	{
 	}
 
-	public virtual void continueGameFormMiniGame(int _level)
+	public virtual void continueGameFromMiniGame(int _level)
 	{
 		// Cleared first so that the next Start is treated as a normal start.
 		Once.instance.mMiniGameInLevel = -1;
@@ -119,7 +119,7 @@ public class UIManager : MonoBehaviour
 		m_pause = true;
 		GameStateControl.instance.mIsLoad = true;
 		GameStateControl.instance.mIsMiniGameBack = true;
-		GameStateControl.instance.mIsPlayMoive = true;
+		GameStateControl.instance.mIsPlayMovie = true;
 		mScroll.StartToShow(_level / 5 + 1);
 		mHelpShow.setHelpShow(GameStateControl.instance.m_level);
 	}
@@ -183,29 +183,29 @@ public class UIManager : MonoBehaviour
 		currentScores = _score;
 		m_isGameOver = true;
 		LevelData levelData = GlobalData.instance.mDatas[_level - 1];
-		if (_score > levelData.mMaxSocre)
+		if (_score > levelData.mMaxScore)
 		{
-			levelData.mMaxSocre = _score;
+			levelData.mMaxScore = _score;
 			GlobalData.instance.setLevelScore(_level, _score);
 		}
 		// Saves the next level as reached. Only raise the best score when it is beaten.
 		GlobalData.instance.setMaxLevel(_level + 1);
 		GlobalData.instance.sendAllScore();
 		m_ResultShow.setNumber(_score);
-		m_BestShow.setNumber(levelData.mMaxSocre);
+		m_BestShow.setNumber(levelData.mMaxScore);
 		m_levelUpUI.SetActiveRecursively(true);
 		m_pauseBtn.hide();
 		m_mask.SetActiveRecursively(true);
-		m_StarRule.setStarsFromSocre(_score, _level);
+		m_StarRule.setStarsFromScore(_score, _level);
 		if (isMiniGameLevel(_level))
 		{
 			mMiniGameBtn.SetActiveRecursively(true);
-			mContiuneBtn.SetActiveRecursively(false);
+			mContinueBtn.SetActiveRecursively(false);
 		}
 		else
 		{
 			mMiniGameBtn.SetActiveRecursively(false);
-			mContiuneBtn.SetActiveRecursively(true);
+			mContinueBtn.SetActiveRecursively(true);
 		}
 		if (!Once.instance.mIsIphone)
 		{
@@ -293,7 +293,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator checkEnd(int _score, int _level)
 	{
-		float _value = countTimeBounes();
+		float _value = countTimeBonus();
 		GameStateControl.instance.StartCoroutine_Auto(GameStateControl.instance.accumulateScores((int)_value, 30));
 		m_timeTick.StartCoroutine_Auto(m_timeTick.countScores(m_leftTime, m_maxTime));
 		// The wait grows with the bonus: 600 points waits 1.8 seconds.
@@ -311,7 +311,7 @@ public class UIManager : MonoBehaviour
 	/// <summary>
 	/// The bonus is up to 1000, proportional to the time left: 2 of 5 seconds gives 400.
 	/// </summary>
-	private float countTimeBounes()
+	private float countTimeBonus()
 	{
 		float num = m_leftTime / m_maxTime;
 		return 1000 * num;
@@ -321,7 +321,7 @@ public class UIManager : MonoBehaviour
 	{
 		SoundManager.instance.StopBack();
 		GlobalData.instance.mNowState = 0;
-		Once.instance.mIsReturnFormGame = true;
+		Once.instance.mIsReturnFromGame = true;
 		Application.LoadLevel("Load");
 	}
 

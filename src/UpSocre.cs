@@ -53,7 +53,7 @@ public class UpSocre : MonoBehaviour
 	/// lastTime sets how long the pop-up lives. With isLeftBall, it also copies z, halves its
 	/// scale, and is destroyed when it expires.
 	/// </summary>
-	public virtual void showSocre(Transform _pos, int _score, float lastTime, bool isLeftBall)
+	public virtual void showScore(Transform _pos, int _score, float lastTime, bool isLeftBall)
 	{
 		_isDestroy = isLeftBall;
 		mConstTime = lastTime;

@@ -5,7 +5,7 @@ using UnityScript.Lang;
 [Serializable]
 public class numberRoot : MonoBehaviour
 {
-	public string m_namePrdfix = "a";
+	public string m_namePrefix = "a";
 
 	public SingleNumber[] m_Numbers;
 
@@ -16,7 +16,7 @@ public class numberRoot : MonoBehaviour
 			SingleNumber singleNumber = m_Numbers[i];
 			singleNumber._id = i;
 		}
-		setNumberType(m_namePrdfix);
+		setNumberType(m_namePrefix);
 		setNumber(0);
 	}
 

@@ -296,7 +296,7 @@ public class BonusGameTests
 		using var game = Bonus(2);
 		foreach (var (score, count) in new[] { (1249, 1), (1250, 2), (1499, 2), (1500, 3) })
 		{
-			MiniGameUIManager.instance.m_StarRule.setStarsFromSocre(score, 2);
+			MiniGameUIManager.instance.m_StarRule.setStarsFromScore(score, 2);
 			Assert.Equal(count, new[] { "LeftStar", "MiddleStar", "RightStar" }.Count(n => Obj(n).active));
 		}
 	}

@@ -21,8 +21,8 @@ public class LevelTests
 		Assert.Equal(351, gun.transform.localEulerAngles.y, 2);
 		game.Run("release", "wait 0.4");
 		Assert.Equal("600", game.Number("Score"));
-		Assert.True(GameStateControl.instance.mUpSocre.gameObject.active);
-		Assert.Equal("Score600", GameStateControl.instance.mUpSocre.mChild.renderer.material.name);
+		Assert.True(GameStateControl.instance.mUpScore.gameObject.active);
+		Assert.Equal("Score600", GameStateControl.instance.mUpScore.mChild.renderer.material.name);
 		Assert.NotNull(GameObject.Find("bounceWall").transform.Find("AimMark(Clone)"));
 		game.Run("wait 46");
 		var gauge = UIManager.instance.m_timeTick.mgUp.transform.localScale.y;
@@ -107,7 +107,7 @@ public class LevelTests
 		Assert.Equal(44f / 960, GameObject.Find("Stick").transform.position.x, 4);
 		game.Run("move 144 278", "wait 0.1");
 		Assert.Equal(24, gun.localEulerAngles.x, 2);
-		GameStateControl.instance.m_Playing_socreShow.setNumber(1234567);
+		GameStateControl.instance.m_Playing_scoreShow.setNumber(1234567);
 		Assert.Equal("234567", game.Number("Score"));
 	}
 }

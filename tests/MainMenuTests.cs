@@ -30,7 +30,7 @@ public class MainMenuTests
 		Assert.DoesNotContain("sprite selectTitle", shown);
 		Assert.Contains("playing MainUIBack", shown);
 		Assert.Contains("CloackNative: signed in to Game Center", game.Output);
-		Once.instance.mIsReturnFormGame = true;
+		Once.instance.mIsReturnFromGame = true;
 		GlobalData.instance.mNowState = 0;
 		Application.LoadLevel("Load");
 		shown = game.Run("wait 0.1", "show");

@@ -46,7 +46,7 @@ public static partial class Scenes
 		control.mNowMiniLevel = level;
 		control.mUpScore = l.ScorePopup;
 		control.mGunSpace = l.Gun;
-		control.m_Playing_socreShow = p.Score;
+		control.m_Playing_scoreShow = p.Score;
 		control.mPlayingLevelShow = p.Level;
 		control.bonusTxtPrefab = l.BonusTxt;
 		control.mainCamera = l.Camera;
@@ -74,7 +74,7 @@ public static partial class Scenes
 		adaption.pauseBtn = p.Pause.transform;
 		adaption.helpBtn = p.HelpBtn.transform;
 		adaption.timeCount = p.Time.transform;
-		adaption.tottalScoreTxt = p.Score.transform;
+		adaption.totalScoreTxt = p.Score.transform;
 		adaption.levelTxt = p.Level.transform;
 		adaption.changeGunBtn = p.Change.transform;
 	}

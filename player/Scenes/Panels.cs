@@ -82,7 +82,7 @@ public static partial class Scenes
 		tick.mgUp = Obj("TimeGauge", tick.transform);
 		tick.mgUp.transform.localScale = new Vector3(1, 100, 1);
 		tick.mgNum1 = SpriteObj("TimeDigit", tick.transform, "a0");
-		tick.mNomber1 = Add<SingleNumber>(tick.mgNum1);
+		tick.mNumber1 = Add<SingleNumber>(tick.mgNum1);
 		return tick;
 	}
 

@@ -36,10 +36,10 @@ public static partial class Scenes
 		p.Change.turnHelpPage = turnHelp;
 
 		var state = Add<GameStateControl>(Obj("GameStateControl"));
-		state.m_Playing_socreShow = p.Score;
+		state.m_Playing_scoreShow = p.Score;
 		state.mPlayingLevelShow = p.Level;
 		state.m_Sling = l.Gun;
-		state.mUpSocre = l.ScorePopup;
+		state.mUpScore = l.ScorePopup;
 		state.mGunFrame = l.Frame;
 		state.bonusTxtPrefab = l.BonusTxt;
 		state.mainCamera = l.Camera;
@@ -58,7 +58,7 @@ public static partial class Scenes
 		manager.m_playingUI = p.Playing;
 		manager.m_failedUI = p.Failed;
 		manager.mMiniGameBtn = mini.gameObject;
-		manager.mContiuneBtn = p.Next.gameObject;
+		manager.mContinueBtn = p.Next.gameObject;
 		manager.m_pauseBtn = p.Pause;
 		manager.m_ResultShow = p.Result;
 		manager.m_BestShow = p.Best;
@@ -77,7 +77,7 @@ public static partial class Scenes
 		adaption.pauseBtn = p.Pause.transform;
 		adaption.helpBtn = p.HelpBtn.transform;
 		adaption.timeCount = p.Time.transform;
-		adaption.tottalScoreTxt = p.Score.transform;
+		adaption.totalScoreTxt = p.Score.transform;
 		adaption.levelTxt = p.Level.transform;
 		adaption.changeGunBtn = p.Change.transform;
 		adaption.TurnHelpPage = turnHelp.transform;
@@ -91,8 +91,8 @@ public static partial class Scenes
 		var scroll = Add<Scroll>(Obj("Scroll", parent));
 		scroll.mBackMask = Obj("ScrollMask", scroll.transform);
 		Add<Renderer>(scroll.mBackMask).material = Mat("ScrollMask");
-		scroll.mScorll = Obj("ScrollPaper", scroll.transform);
-		Add<Animation>(scroll.mScorll);
+		scroll.mScroll = Obj("ScrollPaper", scroll.transform);
+		Add<Animation>(scroll.mScroll);
 		scroll.mTitle = Obj("ScrollTitle", scroll.transform);
 		Add<Renderer>(scroll.mTitle).material = Mat("Title1");
 		scroll.mLevels = new GameObject[5];
