@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class Board : MonoBehaviour
 {
 
-    public Camera cameraToLookAt ; // = null;
+    public Camera cameraToLookAt;
 
     public virtual void Main()
     {

@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class Boss : MonoBehaviour
 {
 
-    public GameObject mMain ; // = null;
+    public GameObject mMain;
 
     public virtual void Start()
     {

@@ -10,24 +10,24 @@ using UnityScript.Lang;
 public class BossManager : MonoBehaviour
 {
 
-    public Boss mBoss ; // = null;
+    public Boss mBoss;
 
     public float mRandomTime = 1;
 
-    private float mHideTime ; // = 0;
+    private float mHideTime;
 
-    public  Transform[] mPoses ; // = null;
+    public Transform[] mPoses;
 
-    private float mLiveTime ; // = 0;
+    private float mLiveTime;
 
-    private bool mIsShow ; // = false;
+    private bool mIsShow;
 
     /// <summary>
     /// A working copy of mPoses, so removePos can drop spots without changing the inspector array.
     /// </summary>
-    private UnityScript.Lang.Array mPosArray ; // = null;
+    private UnityScript.Lang.Array mPosArray;
 
-    private Transform mNowPos ; // = null;
+    private Transform mNowPos;
 
     public virtual void Start()
     {

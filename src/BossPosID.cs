@@ -10,9 +10,9 @@ using UnityScript.Lang;
 public class BossPosID : MonoBehaviour
 {
 
-    public int mID ; // = 0
+    public int mID;
 
-    public BossManager mBossManager ; // = null
+    public BossManager mBossManager;
 
     public virtual void Main()
     {

@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class BounceWall : MonoBehaviour
 {
 
-    public GameObject m_ball ; // = null;
+    public GameObject m_ball;
 
     public virtual void Start()
     {

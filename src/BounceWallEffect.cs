@@ -11,41 +11,41 @@ using UnityScript.Lang;
 public class BounceWallEffect : MonoBehaviour
 {
 
-    public Transform Ipartic ; // = null;
+    public Transform Ipartic;
 
-    public GameObject mWall ; // = null;
+    public GameObject mWall;
 
-    public  Material[] mMaterialList ; // = null;
+    public Material[] mMaterialList;
 
-    public  PhysicMaterial[] mPhysicMaterialList ; // = null;
+    public PhysicMaterial[] mPhysicMaterialList;
 
-    public MarkEffect mMarkeff ; // = null;
+    public MarkEffect mMarkeff;
 
-    public GunSpace mgunSpace ; // = null;
+    public GunSpace mgunSpace;
 
-    public GameObject Mark2 ; // = null;
+    public GameObject Mark2;
 
-    public  Material[] mMarkMaterialList ; // = null;
+    public Material[] mMarkMaterialList;
 
-    public GameObject mRay ; // = null;
+    public GameObject mRay;
 
-    public GameObject mLine ; // = null;
+    public GameObject mLine;
 
-    public  Color[] mColorList ; // = null;
+    public Color[] mColorList;
 
-    public UnityScript.Lang.Array mMark2List ; // = null;
+    public UnityScript.Lang.Array mMark2List;
 
-    public int mSelfID ; // = 0;
+    public int mSelfID;
 
-    public int mNowID ; // = 0;
+    public int mNowID;
 
     private RaycastHit Rayhit ;
 
     private int rayCastLength = 50;
 
-    private bool mMarkShow ; // = false;
+    private bool mMarkShow;
 
-    private float mMarkShowTime ; // = 0;
+    private float mMarkShowTime;
     
     public virtual void Awake()
     {

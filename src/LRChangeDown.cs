@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class LRChangeDown : MonoBehaviour
 {
 
-    public HelperShow mHelperShow ; // = null;
+    public HelperShow mHelperShow;
 
     public virtual void Start()
     {

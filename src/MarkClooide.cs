@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class MarkClooide : MonoBehaviour
 {
 
-    public MarkEffect mMarkeff ; // = null;
+    public MarkEffect mMarkeff;
 
     public virtual void Start()
     {

@@ -11,31 +11,31 @@ using UnityScript.Lang;
 public class MiniControl : MonoBehaviour
 {
 
-    public GameObject m_buttomObj ; // = null;
+    public GameObject m_buttomObj;
 
     public float m_maxMove = 100;
 
-    public GameObject m_gunObject ; // = null;
+    public GameObject m_gunObject;
     
-    private GunSpace m_sGunSpace ; // = null;
+    private GunSpace m_sGunSpace;
     
-    private float widthInv ; // = 0;
+    private float widthInv;
     
-    private float heightInv ; // = 0;
+    private float heightInv;
     
-    private float nowX ; // = 0;
+    private float nowX;
     
-    private float nowY ; // = 0;
+    private float nowY;
     
-    private float startX ; // = 0;
+    private float startX;
     
-    private float startY ; // = 0;
+    private float startY;
     
-    private int m_isKeyDown ; // = 0;
+    private int m_isKeyDown;
     
-    private GUITexture _frontRoll ; // = null;
+    private GUITexture _frontRoll;
     
-    public GUITexture backRoll ; // = null;
+    public GUITexture backRoll;
     
     public virtual void Start()
     {

@@ -12,25 +12,25 @@ using System.Collections;
 public class MiniGameUIManager : MonoBehaviour
 {
     [NonSerialized]
-    public static MiniGameUIManager instance ; // = null;
-    public GameObject m_mask ; // = null;
-    public GameObject m_pauseUI ; // = null;
-    public GameObject m_levelUpUI ; // = null;
-    public GameObject m_control ; // = null;
-    public GameObject m_playingUI ; // = null;
-    public GameObject m_failedUI ; // = null;
-    public PauseBtn m_pauseBtn ; // = null;
-    public numberRoot m_ResultShow ; // = null;
-    public numberRoot m_BestShow ; // = null;
-    public StarUIShow m_StarRule ; // = null;
-    public TimeTick m_timeTick ; // = null;
-    public UIDiaglog mUIDiaglog ; // = null;
-    public UISprite m_winIconText ; // = null;
-    private bool m_pause ; // = false;
-    private bool m_isGameOver ; // = false;
+    public static MiniGameUIManager instance;
+    public GameObject m_mask;
+    public GameObject m_pauseUI;
+    public GameObject m_levelUpUI;
+    public GameObject m_control;
+    public GameObject m_playingUI;
+    public GameObject m_failedUI;
+    public PauseBtn m_pauseBtn;
+    public numberRoot m_ResultShow;
+    public numberRoot m_BestShow;
+    public StarUIShow m_StarRule;
+    public TimeTick m_timeTick;
+    public UIDiaglog mUIDiaglog;
+    public UISprite m_winIconText;
+    private bool m_pause;
+    private bool m_isGameOver;
     public float m_maxTime = 5;
-    public float m_leftTime ; // = 0;
-    public GameObject mChangeBtn ; // = null;
+    public float m_leftTime;
+    public GameObject mChangeBtn;
     /// <summary>
     /// Sets the static instance in Awake so other scripts can reach it during their Start.
     /// </summary>

@@ -11,29 +11,29 @@ using UnityScript.Lang;
 public class Scroll : MonoBehaviour
 {
 
-    public GameObject mBackMask ; // = null;
+    public GameObject mBackMask;
 
-    public GameObject mScroll ; // = null;
+    public GameObject mScroll;
 
-    public GameObject mTitle ; // = null;
+    public GameObject mTitle;
 
-    public  GameObject[] mLevels ; // = null;
+    public GameObject[] mLevels;
 
-    public  Material[] m_materialList ; // = null;
+    public Material[] m_materialList;
 
-    public GameObject mMovie ; // = null;
+    public GameObject mMovie;
 
-    public Material mMovieMater ; // = null;
+    public Material mMovieMater;
 
-    private int mLevel ; // = 0;
+    private int mLevel;
 
-    private int mState ; // = 0;
+    private int mState;
 
-    private float mTime ; // = 0;
+    private float mTime;
 
-    private float mAlpha ; // = 0;
+    private float mAlpha;
 
-    private int mEndMaps ; // = 0;
+    private int mEndMaps;
     
     public virtual void Start()
     {

@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public class UIPlayingHelpDown : MonoBehaviour
 {
 
-    public HelperShow mHelp ; // = null;
+    public HelperShow mHelp;
 
     public virtual void Start()
     {
