@@ -212,7 +212,7 @@ public class GlobalData : MonoBehaviour {
 			mDatas[i] = t;
 		}
 		
-		for(int i=0;i<5;++i){
+		for(int i=0;i<mMiniDatas.Length;++i){
 			var t = new LevelData();
 			t.mMaxScore = PlayerPrefs.GetInt(MiniScoreStr+(i+1),0);
 			// A mini-game counts as open only once a nonzero best score has been saved for it.
@@ -285,8 +285,8 @@ public class GlobalData : MonoBehaviour {
 	/// </summary>
 	public void setMaxLevel(int _l){
 		if(_l>maxLevel){
-			if(_l>30)
-				_l = 30;
+			if(_l>mDatas.Length)
+				_l = mDatas.Length;
 			
 			maxLevel = _l;
 			
