@@ -224,29 +224,29 @@ public class GameStateControl : MonoBehaviour
 			Vector3 position = m_StrikeWall.transform.position;
 			position.y -= m_speed * deltaTime;
 			m_StrikeWall.transform.position = position;
-			Vector3 position3 = m_BWall.transform.position;
-			position3.y -= m_speed * deltaTime;
-			m_BWall.transform.position = position3;
+			position = m_BWall.transform.position;
+			position.y -= m_speed * deltaTime;
+			m_BWall.transform.position = position;
 			if (mIsLeftShow)
 			{
-				Vector3 position5 = m_leftwall.transform.position;
-				position5.y -= m_speed * deltaTime;
-				m_leftwall.transform.position = position5;
+				position = m_leftwall.transform.position;
+				position.y -= m_speed * deltaTime;
+				m_leftwall.transform.position = position;
 			}
 			// The walls snap to the rest height, and control returns only once they have landed.
 			if (m_StrikeWall.transform.position.y <= m_StrikeWallPos.y)
 			{
-				Vector3 position7 = m_StrikeWall.transform.position;
-				position7.y = m_StrikeWallPos.y;
-				m_StrikeWall.transform.position = position7;
-				Vector3 position9 = m_BWall.transform.position;
-				position9.y = m_StrikeWallPos.y;
-				m_BWall.transform.position = position9;
+				position = m_StrikeWall.transform.position;
+				position.y = m_StrikeWallPos.y;
+				m_StrikeWall.transform.position = position;
+				position = m_BWall.transform.position;
+				position.y = m_StrikeWallPos.y;
+				m_BWall.transform.position = position;
 				if (mIsLeftShow)
 				{
-					Vector3 position11 = m_leftwall.transform.position;
-					position11.y = m_StrikeWallPos.y;
-					m_leftwall.transform.position = position11;
+					position = m_leftwall.transform.position;
+					position.y = m_StrikeWallPos.y;
+					m_leftwall.transform.position = position;
 				}
 				m_CanControl = true;
 				m_wallMoveState = 0;
@@ -262,17 +262,17 @@ public class GameStateControl : MonoBehaviour
 			{
 				deltaTime = 0.013f;
 			}
-			Vector3 position13 = m_StrikeWall.transform.position;
-			position13.y += m_speed * deltaTime;
-			m_StrikeWall.transform.position = position13;
-			Vector3 position15 = m_BWall.transform.position;
-			position15.y += m_speed * deltaTime;
-			m_BWall.transform.position = position15;
+			Vector3 position = m_StrikeWall.transform.position;
+			position.y += m_speed * deltaTime;
+			m_StrikeWall.transform.position = position;
+			position = m_BWall.transform.position;
+			position.y += m_speed * deltaTime;
+			m_BWall.transform.position = position;
 			if (mIsLeftShow)
 			{
-				Vector3 position17 = m_leftwall.transform.position;
-				position17.y += m_speed * deltaTime;
-				m_leftwall.transform.position = position17;
+				position = m_leftwall.transform.position;
+				position.y += m_speed * deltaTime;
+				m_leftwall.transform.position = position;
 			}
 			// The wall keeps rising until it reaches the up position. Only then is it swapped.
 			if (m_StrikeWall.transform.position.y < m_StrikeUpPos.y)
@@ -319,14 +319,14 @@ public class GameStateControl : MonoBehaviour
 	public virtual void changeWall()
 	{
 		// Material index per block of five levels, capped at 5.
-		int num = (m_level - 1) / 5;
-		if (num > 5)
+		int materialIndex = (m_level - 1) / 5;
+		if (materialIndex > 5)
 		{
-			num = 5;
+			materialIndex = 5;
 		}
-		mBounceWalleffects[0].changeWallMaterial(num);
-		mBounceWalleffects[1].changeWallMaterial(num);
-		int num2 = (m_level - 1) / 5;
+		mBounceWalleffects[0].changeWallMaterial(materialIndex);
+		mBounceWalleffects[1].changeWallMaterial(materialIndex);
+		int block = (m_level - 1) / 5;
 		// A new scene is built on the first level of a block, or when none exists yet.
 		if (m_level % 5 == 1 || mScene == null)
 		{
@@ -334,9 +334,9 @@ public class GameStateControl : MonoBehaviour
 			{
 				UnityEngine.Object.Destroy(mScene);
 			}
-			mSceneIndex = num2 + 1;
+			mSceneIndex = block + 1;
 			mScene = GameFactory.instance.createScene(mSceneIndex);
-			SoundManager.instance.playBack(num2);
+			SoundManager.instance.playBack(block);
 		}
 		// Traps appear only on levels 11 to 15.
 		if (m_level >= 11 && m_level <= 15)
@@ -353,7 +353,7 @@ public class GameStateControl : MonoBehaviour
 		}
 		// With mLeftWallBeginLev 3, the left wall and aim switch start at block 2, which is level
 		// 11.
-		if (mLeftWallBeginLev - 1 <= num2)
+		if (mLeftWallBeginLev - 1 <= block)
 		{
 			mIsLeftShow = true;
 			mChangeBtn.SetActiveRecursively(true);
@@ -387,23 +387,23 @@ public class GameStateControl : MonoBehaviour
 		m_Playing_scoreShow.setNumber(m_totalScore);
 		mPlayingLevelShow.setNumber(m_level);
 		m_Sling.reStart();
-		int[] array = (int[])m_ballConfig[m_level - 1];
+		int[] balls = (int[])m_ballConfig[m_level - 1];
 		// Balls left from the previous attempt are cleared before the list is refilled from index
 		// 0.
 		for (int i = 0; i < m_BallList.Length; i++)
 		{
-			GameObject gameObject = m_BallList[i];
-			if (gameObject != null)
+			GameObject ball = m_BallList[i];
+			if (ball != null)
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(ball);
 			}
 		}
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < balls.Length; i++)
 		{
-			int num = array[i];
-			GameObject gameObject2 = GameFactory.instance.createBall(num);
-			m_Sling.addBall(gameObject2, num);
-			m_BallList[i] = gameObject2;
+			int type = balls[i];
+			GameObject ball = GameFactory.instance.createBall(type);
+			m_Sling.addBall(ball, type);
+			m_BallList[i] = ball;
 		}
 		m_Sling.resetBallPos();
 		m_isEndShow = false;
@@ -417,26 +417,25 @@ public class GameStateControl : MonoBehaviour
 	{
 		int score = m_Sling.getScore();
 		int type = _obj.type;
-		int num = 0;
+		int points = 0;
 		switch (type)
 		{
 		case 1:
-			num = 300;
+			points = 300;
 			break;
 		case 2:
-			num = 500;
+			points = 500;
 			break;
 		case 3:
-			num = 700;
+			points = 700;
 			break;
 		}
 		// Hitting a type with a lower-scored ball earns a bonus. For example, type 3 (700) hit
 		// with score 1 gives 700 + 2*100 = 900. An unknown type starts from 0.
-		int num2 = type - score;
-		num += num2 * 100;
-		mUpScore.showScore(_pos, num, 2f, false);
+		points += (type - score) * 100;
+		mUpScore.showScore(_pos, points, 2f, false);
 		m_leftHits--;
-		StartCoroutine_Auto(accumulateScores(num, 2f));
+		StartCoroutine_Auto(accumulateScores(points, 2f));
 		SoundManager.instance.playEffect(6);
 		// The last hit point starts the win sequence. m_isEndShow then blocks BallEmpty from
 		// starting a loss.
@@ -538,12 +537,12 @@ public class GameStateControl : MonoBehaviour
 		m_level = _level;
 		changeWall();
 		reStart();
-		int num = (m_level - 1) / 5;
+		int block = (m_level - 1) / 5;
 		if (mScene != null)
 		{
 			UnityEngine.Object.Destroy(mScene);
 		}
-		mScene = GameFactory.instance.createScene(num + 1);
+		mScene = GameFactory.instance.createScene(block + 1);
 	}
 
 	public virtual void returnMainUI()
@@ -562,22 +561,22 @@ public class GameStateControl : MonoBehaviour
 		}
 		for (int i = 0; i < m_BallList.Length; i++)
 		{
-			GameObject gameObject = m_BallList[i];
-			if (gameObject != null)
+			GameObject ball = m_BallList[i];
+			if (ball != null)
 			{
-				UnityEngine.Object.Destroy(gameObject);
+				UnityEngine.Object.Destroy(ball);
 			}
 		}
 		m_Sling.reStart();
 		Vector3 position = m_StrikeWall.transform.position;
 		position.y = m_StrikeUpPos.y;
 		m_StrikeWall.transform.position = position;
-		Vector3 position2 = m_BWall.transform.position;
-		position2.y = m_StrikeUpPos.y;
-		m_BWall.transform.position = position2;
-		Vector3 position3 = m_leftwall.transform.position;
-		position3.y = m_StrikeUpPos.y;
-		m_leftwall.transform.position = position3;
+		position = m_BWall.transform.position;
+		position.y = m_StrikeUpPos.y;
+		m_BWall.transform.position = position;
+		position = m_leftwall.transform.position;
+		position.y = m_StrikeUpPos.y;
+		m_leftwall.transform.position = position;
 	}
 
 	public virtual void returnMainUIEX()
@@ -590,27 +589,27 @@ public class GameStateControl : MonoBehaviour
 		// Levels 5, 10, 15, 20 and 25 map to mini games 0 to 4. Any other level falls back to 0,
 		// giving state 40.
 		Once.instance.mMiniGameInLevel = m_level;
-		int num = 0;
+		int miniGame = 0;
 		switch (m_level)
 		{
 		case 5:
-			num = 0;
+			miniGame = 0;
 			break;
 		case 10:
-			num = 1;
+			miniGame = 1;
 			break;
 		case 15:
-			num = 2;
+			miniGame = 2;
 			break;
 		case 20:
-			num = 3;
+			miniGame = 3;
 			break;
 		case 25:
-			num = 4;
+			miniGame = 4;
 			break;
 		}
 		SoundManager.instance.StopBack();
-		GlobalData.instance.mNowState = 40 + num;
+		GlobalData.instance.mNowState = 40 + miniGame;
 		Application.LoadLevel("Load");
 	}
 
@@ -673,10 +672,10 @@ public class GameStateControl : MonoBehaviour
 
 	private void _createBonusTxt(Transform ball)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(bonusTxtPrefab) as GameObject;
-		UpSocre upScore = (UpSocre)gameObject.GetComponent("UpSocre");
-		Board obj = (Board)gameObject.GetComponent("Board");
-		obj.cameraToLookAt = mainCamera;
+		GameObject bonusTxt = UnityEngine.Object.Instantiate(bonusTxtPrefab) as GameObject;
+		UpSocre upScore = (UpSocre)bonusTxt.GetComponent("UpSocre");
+		Board board = (Board)bonusTxt.GetComponent("Board");
+		board.cameraToLookAt = mainCamera;
 		upScore.showScore(ball, 100, 0.5f, true);
 	}
 

@@ -36,22 +36,20 @@ public class SelectUI : MonoBehaviour
 	public virtual void setLevelShow(int _level)
 	{
 		LevelData[] mDatas = GlobalData.instance.mDatas;
-		int num = 0;
 		for (int i = 0; i < 5; i++)
 		{
-			LevelData levelData = mDatas[(_level - 1) * 5 + num];
+			LevelData levelData = mDatas[(_level - 1) * 5 + i];
 			if (levelData.mOpen)
 			{
-				setLevels(num, levelData.Level);
-				setShowStar(num, true);
-				setStarNumber(num, levelData.mMaxStar);
+				setLevels(i, levelData.Level);
+				setShowStar(i, true);
+				setStarNumber(i, levelData.mMaxStar);
 			}
 			else
 			{
-				setLevels(num, -1);
-				setShowStar(num, false);
+				setLevels(i, -1);
+				setShowStar(i, false);
 			}
-			num++;
 		}
 		// Page 6 has no bonus stage, so slot 5 and its stars are hidden there.
 		if (_level == 6)
@@ -156,11 +154,11 @@ public class SelectUI : MonoBehaviour
 		else
 		{
 			LevelData[] mDatas = GlobalData.instance.mDatas;
-			int num = (mNowLevel - 1) * 5 + _index;
-			LevelData levelData = mDatas[num - 1];
+			int level = (mNowLevel - 1) * 5 + _index;
+			LevelData levelData = mDatas[level - 1];
 			if (levelData.mOpen)
 			{
-				MainUIManager.instance.PlayGame(num);
+				MainUIManager.instance.PlayGame(level);
 			}
 		}
 	}

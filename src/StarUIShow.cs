@@ -32,26 +32,25 @@ public class StarUIShow : MonoBehaviour
 	/// </summary>
 	public virtual void showStar(int _number)
 	{
-		int num = _number;
-		if (num == 0)
+		if (_number == 0)
 		{
 			leftStar.SetActiveRecursively(false);
 			middleStar.SetActiveRecursively(false);
 			rightStar.SetActiveRecursively(false);
 		}
-		else if (num == 1)
+		else if (_number == 1)
 		{
 			leftStar.SetActiveRecursively(true);
 			middleStar.SetActiveRecursively(false);
 			rightStar.SetActiveRecursively(false);
 		}
-		else if (num == 2)
+		else if (_number == 2)
 		{
 			leftStar.SetActiveRecursively(true);
 			middleStar.SetActiveRecursively(true);
 			rightStar.SetActiveRecursively(false);
 		}
-		else if (num == 3)
+		else if (_number == 3)
 		{
 			leftStar.SetActiveRecursively(true);
 			middleStar.SetActiveRecursively(true);
@@ -90,8 +89,8 @@ public class StarUIShow : MonoBehaviour
 		}
 		// The first threshold is read but never compared, so every score below the second
 		// threshold still gets one star.
-		int num = (_nowScore < three) ? ((_nowScore >= two) ? 2 : 1) : 3;
-		showStar(num);
+		int stars = (_nowScore < three) ? ((_nowScore >= two) ? 2 : 1) : 3;
+		showStar(stars);
 	}
 
 	public virtual void Main()

@@ -35,10 +35,8 @@ public class TimeTick : MonoBehaviour
 	/// </summary>
 	public virtual void UpdateTime(float _tNow, float _tMax)
 	{
-		float num = _tNow / _tMax;
-		int b;
 		Vector3 localScale = mgUp.transform.localScale;
-		localScale.y = m_totalHeight * num;
+		localScale.y = m_totalHeight * (_tNow / _tMax);
 		mgUp.transform.localScale = localScale;
 		// The warning switches on once, the first time at most 9.9 seconds remain, and stays on
 		// until reset.
@@ -55,16 +53,16 @@ public class TimeTick : MonoBehaviour
 		if (mIsWarn)
 		{
 			// The single digit shows whole seconds left, clamped to 0..9.
-			b = (int)_tNow;
-			if (b >= 9)
+			int seconds = (int)_tNow;
+			if (seconds >= 9)
 			{
-				b = 9;
+				seconds = 9;
 			}
-			if (b <= 0)
+			if (seconds <= 0)
 			{
-				b = 0;
+				seconds = 0;
 			}
-			mNumber1.setNumber(b);
+			mNumber1.setNumber(seconds);
 		}
 	}
 

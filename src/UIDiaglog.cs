@@ -35,20 +35,20 @@ public class UIDiaglog : MonoBehaviour
 	/// </summary>
 	public virtual void LoadResource(int _level)
 	{
-		int num = _level / 5 + 1;
+		int page = _level / 5 + 1;
 		if (_level >= 40)
 		{
-			num = 2;
+			page = 2;
 		}
-		if (num < 2)
+		if (page < 2)
 		{
-			num = 2;
+			page = 2;
 		}
-		if (num > 6)
+		if (page > 6)
 		{
-			num = 6;
+			page = 6;
 		}
-		mGameObjects = (GameObject)Resources.Load("Diaglogs/L" + num);
+		mGameObjects = (GameObject)Resources.Load("Diaglogs/L" + page);
 		mDiaglog.atlas = (UIAtlas)mGameObjects.GetComponents(typeof(UIAtlas))[0];
 	}
 

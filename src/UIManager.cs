@@ -313,8 +313,8 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	private float countTimeBonus()
 	{
-		float num = m_leftTime / m_maxTime;
-		return 1000 * num;
+		float rate = m_leftTime / m_maxTime;
+		return 1000 * rate;
 	}
 
 	public virtual void returnMainUI()

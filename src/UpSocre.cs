@@ -28,9 +28,8 @@ public class UpSocre : MonoBehaviour
 		{
 			mTimes += Time.deltaTime;
 			// The pop-up rises 3 units per second until mConstTime has passed.
-			float num = transform.position.y + Time.deltaTime * 3;
 			Vector3 position = transform.position;
-			position.y = num;
+			position.y += Time.deltaTime * 3;
 			transform.position = position;
 			if (!(mTimes <= mConstTime))
 			{
@@ -57,8 +56,7 @@ public class UpSocre : MonoBehaviour
 	{
 		_isDestroy = isLeftBall;
 		mConstTime = lastTime;
-		int num2 = getType(_score);
-		mChild.renderer.material = mScores[num2];
+		mChild.renderer.material = mScores[getType(_score)];
 		mTimes = 0;
 		Vector3 position = transform.position;
 		position.x = _pos.position.x;

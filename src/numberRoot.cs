@@ -40,8 +40,8 @@ public class numberRoot : MonoBehaviour
 	/// </summary>
 	public virtual void setNumber(int _n)
 	{
-		int num = _n;
-		int num2 = default(int);
+		int rest = _n;
+		int digit = default(int);
 		int i = 0;
 		SingleNumber singleNumber;
 		for (; i < m_Numbers.Length; i++)
@@ -50,13 +50,13 @@ public class numberRoot : MonoBehaviour
 			singleNumber.setNumber(0);
 		}
 		i = 0;
-		if (num == 0)
+		if (rest == 0)
 		{
 			return;
 		}
 		// The loop body stops once the slots run out; the extraction and write are done in the
 		// increment clause.
-		for (; num != 0; num2 = num % 10, num /= 10, singleNumber = m_Numbers[i], singleNumber.setNumber(num2), i++)
+		for (; rest != 0; digit = rest % 10, rest /= 10, singleNumber = m_Numbers[i], singleNumber.setNumber(digit), i++)
 		{
 			if (i >= m_Numbers.Length)
 			{
