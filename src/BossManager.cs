@@ -48,7 +48,7 @@ public class BossManager : MonoBehaviour
     public virtual void removePos(int _id)
     {
         for (int i = 0 ; (i < this.mPosArray.length); i++) {
-            Transform _pos  = this.mPosArray[i] as Transform;
+            Transform _pos = this.mPosArray[i] as Transform;
             BossPosID _posID  = (BossPosID)_pos.gameObject.GetComponent("BossPosID");
             if ((_id == _posID.mID))
             {
